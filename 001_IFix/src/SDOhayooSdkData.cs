@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no fields of its own beyond BaseSaveData.
+/// </summary>
+public class SDOhayooSdkData : BaseSaveData
+{
+}

@@ -1,0 +1,36 @@
+/// <summary>
+/// Icon button model; its logic is registered at construction and removed before the base dispose.
+/// </summary>
+public class ServerIconBtn:BaseButtonModel
+{
+	public FGUILoader loaderIcon;
+	
+	public ServerIconBtnLogic logic=>(ServerIconBtnLogic)_logic;
+
+	/** 注册全部的自定义项***/
+	public ServerIconBtn()
+	{
+		_logic=new ServerIconBtnLogic();
+		_logic.bindModel(this);
+
+		GameC.fgui.addItemLogic(_logic);
+	}
+
+	public override void Dispose()
+	{
+		GameC.fgui.removeItemLogic(logic);
+		logic.dispose();
+		
+		base.Dispose();
+	}
+	
+	public override void ConstructFromXML(FairyGUI.Utils.XML xml)
+	{
+		base.ConstructFromXML(xml);
+		// The icon loader is child 1 in this button's layout.
+		loaderIcon=(FGUILoader)GetChildAt(1);
+		_logic.show();
+	}
+	
+	public const string URL="ui://7667tii2dtbmf";
+}

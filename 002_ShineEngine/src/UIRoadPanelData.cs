@@ -1,0 +1,8 @@
+using ShineEngine;
+
+/// <summary>
+/// UIRoadPanel逻辑
+/// </summary>
+public class UIRoadPanelData:IShowData
+{
+}
