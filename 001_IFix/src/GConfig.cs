@@ -27,7 +27,7 @@ public class GClientPlatformType
 /// <summary>
 /// Ids run from off (101) to 130 but are not declared in numeric order, and 108 and 124 are unused.
 /// </summary>
-public class GConfigType
+public class ConfigType
 {
 	public const int off=101;
 	/// <summary>

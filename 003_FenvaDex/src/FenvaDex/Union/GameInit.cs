@@ -1,7 +1,6 @@
 using System;
 using LGSDKAccount;
 using LGSDKAd;
-using LGSDKCore;
 using LGSDKDevKit;
 using LGSDKIAP;
 using LGSDKPush;

@@ -1,0 +1,149 @@
+// Stand-in for ShineEngine (app framework): GameC (the game layer's controls), TouchControl and
+// KeyboardControl (the device's input turned into hooks, polled every frame), STouchControl, MainC with
+// its audio (records and prints what plays). GameC, TouchControl and KeyboardControl are in the global
+// namespace: their game files use them without a using.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using ShineEngine;
+
+/// <summary>The game layer's controls.</summary>
+public static class GameC
+{
+	public static FGUIControl fgui;
+	public static SceneControl scene;
+	public static Player player;
+	/// <summary>The main control: start steps, frame update, saving.</summary>
+	public static GameMainControl main;
+}
+
+/// <summary>Touch and mouse: each frame's presses, releases and wheel go to the hooks; the first finger (the mouse) also to STouchControl.touchOneFunc.</summary>
+public class TouchControl
+{
+	public void update()
+	{
+		for(int i=0;i<Input.touchCount;i++)
+		{
+			Touch t=Input.GetTouch(i);
+			if(t.phase==TouchPhase.Began)
+				onTouch(t,true);
+			else if(t.phase==TouchPhase.Ended || t.phase==TouchPhase.Canceled)
+				onTouch(t,false);
+		}
+		if(Input.GetMouseButtonDown(0))
+			touchOne(true);
+		if(Input.GetMouseButtonUp(0))
+			touchOne(false);
+		float wheel=Input.GetAxis("Mouse ScrollWheel");
+		if(wheel!=0f)
+			onMouseWheel(wheel);
+	}
+
+	private void touchOne(bool isDown)
+	{
+		onMouse(isDown);
+		onTouchOne(isDown);
+		if(STouchControl.touchOneFunc!=null)
+			STouchControl.touchOneFunc(isDown);
+	}
+
+	protected virtual void onMouse(bool isDown)
+	{
+	}
+
+	protected virtual void onMouseWheel(float wheel)
+	{
+	}
+
+	protected virtual void onTouch(Touch touch,bool isDown)
+	{
+	}
+
+	protected virtual void onTouchOne(bool isDown)
+	{
+	}
+}
+
+/// <summary>Keys: each frame's presses and releases go to onKey.</summary>
+public class KeyboardControl
+{
+	private static KeyCode[] _codes=(KeyCode[])Enum.GetValues(typeof(KeyCode));
+
+	public void update()
+	{
+		foreach(KeyCode code in _codes)
+		{
+			if(Input.GetKeyDown(code))
+				onKey(code,true);
+			else if(Input.GetKeyUp(code))
+				onKey(code,false);
+		}
+	}
+
+	protected virtual void onKey(KeyCode code,bool isDown)
+	{
+	}
+}
+
+namespace ShineEngine
+{
+	public static class STouchControl
+	{
+		/// <summary>Called with true when the first finger (the mouse) goes down, false when it comes up.</summary>
+		public static Action<bool> touchOneFunc;
+	}
+
+	/// <summary>The main layer's controls.</summary>
+	public static class MainC
+	{
+		public static AudioControl audio;
+	}
+
+	/// <summary>Plays nothing: records what would play (the music now, every sound) and prints it.</summary>
+	public class AudioControl
+	{
+		private bool _musicSwitch=true;
+		private string _musicPath;
+		private bool _musicLoop;
+
+		/// <summary>The music playing now (null for none).</summary>
+		public string music;
+		/// <summary>Every sound played, in order.</summary>
+		public List<string> sounds=new List<string>();
+
+		/// <summary>Music on: the last music asked for plays again; off: it stops.</summary>
+		public bool musicSwitch
+		{
+			get {return _musicSwitch;}
+			set
+			{
+				_musicSwitch=value;
+				if(!value)
+					music=null;
+				else if(_musicPath!=null)
+					playMusic(_musicPath,_musicLoop,true);
+			}
+		}
+
+		public bool soundSwitch=true;
+
+		/// <summary>Replaces the music (when music is on). The same music already playing carries on unless restart.</summary>
+		public void playMusic(string path,bool loop,bool restart)
+		{
+			_musicPath=path;
+			_musicLoop=loop;
+			if(!_musicSwitch || (music==path && !restart))
+				return;
+			music=path;
+			Ctrl.log("[audio] music",path,loop ? "loop" : "once");
+		}
+
+		public void playSound(string path)
+		{
+			if(!soundSwitch)
+				return;
+			sounds.Add(path);
+			Ctrl.log("[audio] sound",path);
+		}
+	}
+}

@@ -1,0 +1,131 @@
+// Stand-in for ShineEngine (app framework): FGUIControl, which opens and closes views (serial ids),
+// keeps the item logics and gives both their frame updates.
+using System;
+using System.Collections.Generic;
+using FairyGUI;
+
+namespace ShineEngine
+{
+	public class FGUIControl
+	{
+		/// <summary>Turns a text (a language key) into what is shown; the game sets it in init.</summary>
+		public static Func<string,string> getlanguage=(string text)=>text;
+
+		private int _serialID;
+		private IntObjectMap<BaseLogic> _views=new IntObjectMap<BaseLogic>();
+		/// <summary>Open views in opening order.</summary>
+		private List<BaseLogic> _openViews=new List<BaseLogic>();
+		private List<ItemLogic> _items=new List<ItemLogic>();
+
+		/// <summary>Text fields and loaders are made as the framework's own, then the game's components are registered.</summary>
+		public virtual void init()
+		{
+			UIObjectFactory.SetLoaderExtension(()=>new FGUILoader());
+			UIObjectFactory.SetTextFieldExtension(()=>new FGUITextField());
+			onRegisteredCom();
+		}
+
+		/// <summary>Fits the UI to the screen; the game sets the design size.</summary>
+		public virtual void onAdapterScreen()
+		{
+		}
+
+		/// <summary>The game registers its component classes here.</summary>
+		protected virtual void onRegisteredCom()
+		{
+		}
+
+		/// <summary>A view has been shown.</summary>
+		protected virtual void onShowView(BaseLogic logic)
+		{
+		}
+
+		/// <summary>A view has been disposed.</summary>
+		protected virtual void onDisposeView(BaseLogic logic)
+		{
+		}
+
+		/// <summary>Opens a view: builds its model from its package, shows it above the views of lower types and runs its life cycle (and its child logics'). Returns its serial id.</summary>
+		public int addView(BaseLogic logic,IShowData showData)
+		{
+			int serialID=++_serialID;
+			logic.serialID=serialID;
+			_views.put(serialID,logic);
+			_openViews.Add(logic);
+			logic.create(showData);
+			GComponent model=(GComponent)UIPackage.CreateObject(logic.getPackageName(),logic.getModelName());
+			GRoot.inst.AddChildAt(model,layerIndex(logic.getViewType()));
+			logic.loadEnd(model);
+			logic.showAll();
+			onShowView(logic);
+			logic.enter();
+			return serialID;
+		}
+
+		/// <summary>GRoot index below the first open view of a higher type (the top when none).</summary>
+		private int layerIndex(int viewType)
+		{
+			int index=GRoot.inst.numChildren;
+			foreach(BaseLogic view in _openViews)
+			{
+				if(view.getViewType()>viewType && view.model!=null && view.model.parent==GRoot.inst)
+					index=Math.Min(index,GRoot.inst.GetChildIndex(view.model));
+			}
+			return index;
+		}
+
+		/// <summary>Closes a view by serial id (an id already closed is ignored): exit, dispose, then onDisposeView. Exit actions run at once either way.</summary>
+		public void removeView(int serialID,bool playExit=true)
+		{
+			BaseLogic logic=_views.remove(serialID);
+			if(logic==null)
+				return;
+			_openViews.Remove(logic);
+			logic.disposed=true;
+			logic.exit();
+			logic.doDispose();
+			onDisposeView(logic);
+		}
+
+		/// <summary>Registers an item logic for frame updates.</summary>
+		public void addItemLogic(BaseLogic logic)
+		{
+			_items.Add((ItemLogic)logic);
+		}
+
+		public void removeItemLogic(BaseLogic logic)
+		{
+			_items.Remove((ItemLogic)logic);
+		}
+
+		/// <summary>One frame: onUpdate of the open views, then of the live item logics.</summary>
+		public void onUpdate(int dt)
+		{
+			foreach(BaseLogic view in _openViews.ToArray())
+			{
+				if(_openViews.Contains(view))
+					view.update(dt);
+			}
+			foreach(ItemLogic item in _items.ToArray())
+			{
+				if(!item.disposed && _items.Contains(item))
+					item.onUpdate(dt);
+			}
+		}
+
+		/// <summary>After the frame: lateUpdate of the open views and live item logics.</summary>
+		public void lateUpdate()
+		{
+			foreach(BaseLogic view in _openViews.ToArray())
+			{
+				if(_openViews.Contains(view))
+					view.lateUpdateAll();
+			}
+			foreach(ItemLogic item in _items.ToArray())
+			{
+				if(!item.disposed && _items.Contains(item))
+					item.lateUpdate();
+			}
+		}
+	}
+}
