@@ -501,6 +501,8 @@ public class GPlayer:Player
 	}
 	public override void construct()
 	{
+		registSystems(new AchievementSystem(),new BagSystem(),new BubbleSystem(),new CityServerSystem(),new CurrencySystem(),new FactorySystem(),new GuideSystem(),
+			new HouseSystem(),new LevelSystem(),new LoginSystem(),new MapSystem(),new OhayooSdkSystem(),new TaskSystem(),new UserSystem());
 	}
 	public override void init()
 	{

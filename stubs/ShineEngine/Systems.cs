@@ -55,8 +55,14 @@ namespace ShineEngine
 
 		private List<BaseSystem> _systems=new List<BaseSystem>();
 
+		/// <summary>A new player replaces the current one, whose systems stop receiving events.</summary>
 		public Player()
 		{
+			if(instance!=null)
+			{
+				foreach(BaseSystem s in instance._systems)
+					BaseSystemEvt.unbind(s);
+			}
 			instance=this;
 		}
 

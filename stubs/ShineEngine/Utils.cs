@@ -110,10 +110,10 @@ namespace ShineEngine
 	{
 		private static Random _random=new Random();
 
-		/// <summary>An int in [min, max).</summary>
+		/// <summary>An int in [min, max], both ends included, as its callers pick list indexes.</summary>
 		public static int randomRange(int min,int max)
 		{
-			return _random.Next(min,max);
+			return _random.Next(min,max+1);
 		}
 	}
 }

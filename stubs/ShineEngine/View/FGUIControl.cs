@@ -12,10 +12,9 @@ namespace ShineEngine
 		public static Func<string,string> getlanguage=(string text)=>text;
 
 		private int _serialID;
-		private IntObjectMap<BaseLogic> _views=new IntObjectMap<BaseLogic>();
 		/// <summary>Open views in opening order.</summary>
 		private List<BaseLogic> _openViews=new List<BaseLogic>();
-		private List<ItemLogic> _items=new List<ItemLogic>();
+		private List<BaseLogic> _items=new List<BaseLogic>();
 
 		/// <summary>Text fields and loaders are made as the framework's own, then the game's components are registered.</summary>
 		public virtual void init()
@@ -50,7 +49,6 @@ namespace ShineEngine
 		{
 			int serialID=++_serialID;
 			logic.serialID=serialID;
-			_views.put(serialID,logic);
 			_openViews.Add(logic);
 			logic.create(showData);
 			GComponent model=(GComponent)UIPackage.CreateObject(logic.getPackageName(),logic.getModelName());
@@ -77,7 +75,7 @@ namespace ShineEngine
 		/// <summary>Closes a view by serial id (an id already closed is ignored): exit, dispose, then onDisposeView. Exit actions run at once either way.</summary>
 		public void removeView(int serialID,bool playExit=true)
 		{
-			BaseLogic logic=_views.remove(serialID);
+			BaseLogic logic=_openViews.Find(v=>v.serialID==serialID);
 			if(logic==null)
 				return;
 			_openViews.Remove(logic);
@@ -90,12 +88,12 @@ namespace ShineEngine
 		/// <summary>Registers an item logic for frame updates.</summary>
 		public void addItemLogic(BaseLogic logic)
 		{
-			_items.Add((ItemLogic)logic);
+			_items.Add(logic);
 		}
 
 		public void removeItemLogic(BaseLogic logic)
 		{
-			_items.Remove((ItemLogic)logic);
+			_items.Remove(logic);
 		}
 
 		/// <summary>One frame: onUpdate of the open views, then of the live item logics.</summary>
@@ -106,7 +104,7 @@ namespace ShineEngine
 				if(_openViews.Contains(view))
 					view.update(dt);
 			}
-			foreach(ItemLogic item in _items.ToArray())
+			foreach(BaseLogic item in _items.ToArray())
 			{
 				if(!item.disposed && _items.Contains(item))
 					item.onUpdate(dt);
@@ -121,7 +119,7 @@ namespace ShineEngine
 				if(_openViews.Contains(view))
 					view.lateUpdateAll();
 			}
-			foreach(ItemLogic item in _items.ToArray())
+			foreach(BaseLogic item in _items.ToArray())
 			{
 				if(!item.disposed && _items.Contains(item))
 					item.lateUpdate();

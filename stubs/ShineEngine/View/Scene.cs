@@ -68,6 +68,7 @@ namespace ShineEngine
 
 		internal void setScene(BaseScene scene)
 		{
+			_scene=scene;
 		}
 
 		/// <summary>Runs once the scene is loaded.</summary>
