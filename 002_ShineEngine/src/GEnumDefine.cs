@@ -194,7 +194,7 @@ public enum EnumMaterialGetError
 /// </summary>
 public enum ECurrencyType
 {
-	Gold = 1
+	Gold = CurrencySystemUtils.CURRENCY_TYPE_GOLD
 }
 
 /// <summary>
@@ -202,7 +202,7 @@ public enum ECurrencyType
 /// </summary>
 public class CurrencySystemConfig
 {
-	public const int DIAMOND = 2;
+	public const int DIAMOND = CurrencySystemUtils.CURRENCY_TYPE_DIAMOND;
 }
 
 /// <summary>

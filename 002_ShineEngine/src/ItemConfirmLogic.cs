@@ -14,7 +14,7 @@ public class ItemConfirmLogic:ItemLogic
 	/// Queues a confirm widget above target; handlers are attached only in the dispatch callback,
 	/// once the item exists.
 	/// </summary>
-	public static EventAddSceneItemData create(GameObject target,Vector2 offset,Action<ItemLogic> rightHandler,Action<ItemLogic> errorHandler,Action<ItemLogic> removeHandler)
+	public static EventAddSceneItemData create(GameObject target,Vector2 offset,Action<ItemLogic> rightHandler,Action<ItemLogic> errorHandler,Action<ItemLogic> removeHandler = null)
 	{
 		var _event = EventAddSceneItemData.addItem("ItemConfirm",target,0,offset);
 		_event.dispatch(()=>{

@@ -1,5 +1,6 @@
 using FairyGUI;
 using UnityEngine;
+using ShineEngine;
 /// <summary>
 /// Icon for one city-service type; tapping it opens the city-service panel for that type.
 /// </summary>
@@ -39,7 +40,7 @@ public class ItemLiveIconLogic : ItemLogic
 				uICityServerPanelData.serviceType = selfConfig.ID;
 				GameManager.game.buildManager.setOtherTagMaterials("CityServer", Utils.getCityServerTypeTag(selfConfig.ID));
 				UICityServerPanelLogic.show(uICityServerPanelData);
-				GameManager.game.mapBlockManager.setMapGrid(isShow: true);
+				GameManager.game.mapBlockManager.setMapGrid(true);
 				UIBuildButtonViewLogic.hidePanel();
 			});
 		});

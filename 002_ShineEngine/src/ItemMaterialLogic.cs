@@ -2,6 +2,7 @@ using UnityEngine;
 using FairyGUI;
 using System;
 using System.Collections.Generic;
+using ShineEngine;
 using shine_framework.a_Ctrl.b_Model;
 using a_Game.a_Ctrl;
 using a_Game.FactorySystem;

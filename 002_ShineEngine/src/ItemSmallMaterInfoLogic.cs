@@ -1,5 +1,6 @@
 using shine_framework.a_Ctrl.b_Model;
 using System;
+using ShineEngine;
 using a_Game.ItemSystem;
 using a_Game.UserSystem;
 

@@ -674,7 +674,7 @@ public class StructureModel : MonoBehaviour
 		}
 		return 1;
 	}
-	public void setMapCellType(CellType type, string key)
+	public void setMapCellType(CellType type, string key = null)
 	{
 		// The outer loop variable y walks size.x and is added to the x coordinate, while x walks
 		// size.y and is added to y, so every cell of the footprint gets the key. Cells outside

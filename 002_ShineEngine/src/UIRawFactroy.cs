@@ -10,30 +10,6 @@ using a_Game.Constant;
 using a_Game.BuildSystem;
 using a_Game.a_Ctrl;
 
-/// <summary>
-/// Holds a material name and its output config ID.
-/// </summary>
-public class RawButton
-{
-    public string name;
-    public int icon;
-    public RawButton(string name,int icon)
-    {
-        this.name = name;
-        this.icon = icon;
-    }
-}
-
-public class UIRawFactroyData : IShowData
-{
-    public string buildKey;
-    public int factroyId; 
-    /// <summary>
-    /// Called after the panel closes, before the guide step check.
-    /// </summary>
-    public Action overcall;
-}
-
 public class UIRawFactroyLogic : BaseLogic
 {
     public UIRawFactroyLogic() : base(UIEnum.UIRawFactroy)

@@ -105,3 +105,27 @@ public partial class UIRawFactroyLogic : BaseLogic
         }
     }
 }
+
+/// <summary>
+/// Holds a material name and its output config ID.
+/// </summary>
+public class RawButton
+{
+    public string name;
+    public int icon;
+    public RawButton(string name,int icon)
+    {
+        this.name = name;
+        this.icon = icon;
+    }
+}
+
+public class UIRawFactroyData : IShowData
+{
+    public string buildKey;
+    public int factroyId; 
+    /// <summary>
+    /// Called after the panel closes, before the guide step check.
+    /// </summary>
+    public Action overcall;
+}

@@ -14,7 +14,7 @@ public class UIStoreHouseLogic:BaseLogic
 	public override void onShow()
 	{
         //已有物品
-        SDItemData[] alldatas=BagSystemUtils.getAllItems();
+        SDItemData[] alldatas=BagSystemUtils.getAllItems().ToArray();
 
         // One pooled list cell is added for every bag entry, and an empty bag leaves the list
         // empty.

@@ -53,6 +53,9 @@ public class CurrencySystem : BaseSystem<SDCurrencyData>
 
 public static class CurrencySystemUtils
 {
+    public const int CURRENCY_TYPE_GOLD = 1;
+    public const int CURRENCY_TYPE_DIAMOND = 2;
+
     /** 获取货币数量 */
     public static int getCurrencyNum(int type)
     {

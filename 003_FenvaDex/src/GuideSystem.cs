@@ -75,14 +75,14 @@ public static class GuideSystemUtils
     }
 
     /** 进入下一步 */
-    public static void nextStep(Action overcall)
+    public static void nextStep(Action overcall = null)
     {
         setGuideStep(GGuideStepConfig.getG(getCurGuideStep()).nextStep, overcall);
     }
 
 
     /** 返回上一步 */
-    public static void returnStep(Action overcall, string step = "")
+    public static void returnStep(Action overcall = null, string step = "")
     {
         string curStep = getCurGuideStep();
         // An empty step means use the configured return step of the current step.

@@ -4,6 +4,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+/// <summary>Language ids (GLanguageConfig.getStr); named without a using, so global.</summary>
+public static class LanguageType
+{
+	public const int Zh_CN=1;
+	public const int English=2;
+	public const int TraditionalChinese=3;
+}
+
 namespace ShineEngine
 {
 	public static class Ctrl
@@ -33,13 +41,6 @@ namespace ShineEngine
 	{
 		public static int languageType=LanguageType.Zh_CN;
 		public static bool useMultiLanguage;
-	}
-
-	public static class LanguageType
-	{
-		public const int Zh_CN=1;
-		public const int English=2;
-		public const int TraditionalChinese=3;
 	}
 
 	/// <summary>The game clock: advanced by tick, it runs the time-outs that fall due.</summary>

@@ -15,6 +15,7 @@ namespace ShineEngine
 		public FairyGUI.Transition enter;
 
 		public  const string URL = "ui://9ex6mw22a0ce4";
+		public const string LIVETYPELIST = "liveTypeList";
 
 		public UIBuildButtonViewLogic logic
 		{

@@ -176,7 +176,7 @@ namespace ShineEngine
         /// </summary>
         /// <param name="itmes"></param>
         /// <param name="IsCost">是否将扣除体力</param>
-        public static void addItems(string stritems,bool IsCost, Action<bool> overCall = null)
+        public static void addItems(string stritems,bool IsCost = false, Action<bool> overCall = null)
         {
             List<SDItemData> itmes = new List<SDItemData>();
             string[] arr = stritems.Split(';');//
@@ -200,7 +200,7 @@ namespace ShineEngine
         /// </summary>
         /// <param name="itmes"></param>
         /// <param name="IsCost">是否将扣除体力</param>
-        public static void addItems(List<SDItemData> itmes, bool IsCost, Action<bool> overCall = null)
+        public static void addItems(List<SDItemData> itmes, bool IsCost = false, Action<bool> overCall = null)
         {
             int  num = 0;
             int remainNum;

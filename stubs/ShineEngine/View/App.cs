@@ -265,6 +265,7 @@ namespace ShineEngine
 			int dt=(int)_ms;
 			_ms-=dt;
 			TimeDriver.instance.tick(dt);
+			Tween.onFrame(dt);
 			GameC.main.onUpdate(dt);
 		}
 
