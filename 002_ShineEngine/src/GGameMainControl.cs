@@ -13,6 +13,7 @@ public class GGameMainControl:GameMainControl
 	protected override void stepGameStart()
 	{
 		base.stepGameStart();
+		EventEnterGameData.create().dispatch();
 		UILoadingLogic.show(UILoadingLogic.newData());
 		
 	}

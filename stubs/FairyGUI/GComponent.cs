@@ -48,7 +48,7 @@ namespace FairyGUI
 		public GObject AddChildAt(GObject child, int index)
 		{
 			if (child.parent != null)
-				child.parent.RemoveChild(child);
+				child.parent.removeChild(child);
 			child.parent = this;
 			children.Insert(child.sortingOrder == 0 ? Math.Min(index, sortedIndex(child)) : sortedIndex(child), child);
 			childrenChanged();
@@ -60,7 +60,7 @@ namespace FairyGUI
 			return children.IndexOf(child);
 		}
 
-		public GObject RemoveChild(GObject child)
+		internal GObject removeChild(GObject child)
 		{
 			if (children.Remove(child))
 			{
@@ -96,7 +96,7 @@ namespace FairyGUI
 		{
 		}
 
-		public Controller GetController(string controllerName)
+		internal Controller controller(string controllerName)
 		{
 			return controllers.Find(c => c.name == controllerName);
 		}
@@ -104,11 +104,6 @@ namespace FairyGUI
 		public Controller GetControllerAt(int index)
 		{
 			return controllers[index];
-		}
-
-		public Transition GetTransition(string transitionName)
-		{
-			return transitions.Find(t => t.name == transitionName);
 		}
 
 		public Transition GetTransitionAt(int index)
@@ -175,7 +170,7 @@ namespace FairyGUI
 				if (gear != null)
 				{
 					string[] p = gear.Split(':');
-					children[i].gearController = GetController(p[0]);
+					children[i].gearController = controller(p[0]);
 					children[i].gearPages = Array.ConvertAll(p[1].Split(','), int.Parse);
 				}
 			}
@@ -215,11 +210,7 @@ namespace FairyGUI
 
 		public void SetContentScaleFactor(int designResolutionX, int designResolutionY, UIContentScaler.ScreenMatchMode screenMatchMode)
 		{
-			UIContentScaler scaler = Stage.inst.gameObject.GetComponent<UIContentScaler>();
-			scaler.designResolutionX = designResolutionX;
-			scaler.designResolutionY = designResolutionY;
-			scaler.screenMatchMode = screenMatchMode;
-			scaler.ApplyChange();
+			Stage.inst.gameObject.GetComponent<UIContentScaler>().apply(designResolutionX, designResolutionY);
 			applyScale();
 		}
 
@@ -242,14 +233,10 @@ namespace FairyGUI
 
 		public static float scaleFactor = 1f;
 		public bool ignoreOrientation;
-		internal int designResolutionX;
-		internal int designResolutionY;
-		internal ScreenMatchMode screenMatchMode;
 
-		internal void ApplyChange()
+		// Match width or height: the whole design fits the screen
+		internal void apply(float dx, float dy)
 		{
-			float dx = designResolutionX;
-			float dy = designResolutionY;
 			// A design taken for the other orientation is turned to match the screen
 			if (!ignoreOrientation && (Screen.width > Screen.height) != (dx > dy))
 			{
@@ -264,7 +251,7 @@ namespace FairyGUI
 	// Pages by index; selecting one shows the children geared to it
 	public class Controller
 	{
-		public string name;
+		internal string name;
 		public int selectedIndex;
 
 		internal Controller(XElement e)
@@ -279,21 +266,14 @@ namespace FairyGUI
 	{
 		public delegate void PlayCompleteCallback();
 
-		public string name;
 		private readonly float duration;
 
 		internal Transition(XElement e)
 		{
-			name = GObject.attr(e, "name", "");
 			duration = GObject.num(e, "duration", 0);
 		}
 
-		public void Play()
-		{
-			Play(null);
-		}
-
-		public void Play(PlayCompleteCallback onComplete)
+		public void Play(PlayCompleteCallback onComplete = null)
 		{
 			GTweener t = GTween.add(null, duration, null);
 			if (onComplete != null)

@@ -1,6 +1,5 @@
 // Stand-in for FairyGUI (UI library): GObject, the base of every UI object, with its place, look and events.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Xml.Linq;
 using UnityEngine;
@@ -10,9 +9,6 @@ namespace FairyGUI
 	public class GObject
 	{
 		public string name = "";
-		public object data;
-		// "ui://pkgId+itemId" of a component made from a package
-		public string resourceURL { get; internal set; }
 		public GComponent parent { get; internal set; }
 		// Null once disposed
 		public DisplayObject displayObject { get; internal set; }
@@ -52,13 +48,13 @@ namespace FairyGUI
 		public float x
 		{
 			get { return _x; }
-			set { SetXY(value, _y); }
+			set { setXY(value, _y); }
 		}
 
 		public float y
 		{
 			get { return _y; }
-			set { SetXY(_x, value); }
+			set { setXY(_x, value); }
 		}
 
 		public Vector3 position
@@ -67,11 +63,11 @@ namespace FairyGUI
 			set
 			{
 				_z = value.z;
-				SetXY(value.x, value.y);
+				setXY(value.x, value.y);
 			}
 		}
 
-		public void SetXY(float xv, float yv)
+		internal void setXY(float xv, float yv)
 		{
 			_x = xv;
 			_y = yv;
@@ -241,16 +237,6 @@ namespace FairyGUI
 			return pt;
 		}
 
-		public Vector2 GlobalToLocal(Vector2 pt)
-		{
-			List<GObject> chain = new List<GObject>();
-			for (GObject o = this; o != null; o = o.parent)
-				chain.Insert(0, o);
-			foreach (GObject o in chain)
-				pt = o.fromParent(pt);
-			return pt;
-		}
-
 		// Host: the bounds of a local rect on the stage
 		public Rect LocalToGlobal(Rect rect)
 		{
@@ -281,7 +267,7 @@ namespace FairyGUI
 		public void RemoveFromParent()
 		{
 			if (parent != null)
-				parent.RemoveChild(this);
+				parent.removeChild(this);
 		}
 
 		public virtual void Dispose()
@@ -300,20 +286,20 @@ namespace FairyGUI
 			return GTween.add(this, duration, t =>
 			{
 				Vector2 v = Vector2.Lerp(start, endValue, t);
-				SetXY(v.x, v.y);
+				setXY(v.x, v.y);
 			});
 		}
 
 		public GTweener TweenMoveX(float endValue, float duration)
 		{
 			float start = _x;
-			return GTween.add(this, duration, t => SetXY(start + (endValue - start) * t, _y));
+			return GTween.add(this, duration, t => setXY(start + (endValue - start) * t, _y));
 		}
 
 		public GTweener TweenMoveY(float endValue, float duration)
 		{
 			float start = _y;
-			return GTween.add(this, duration, t => SetXY(_x, start + (endValue - start) * t));
+			return GTween.add(this, duration, t => setXY(_x, start + (endValue - start) * t));
 		}
 
 		public GTweener TweenScale(Vector2 endValue, float duration)
@@ -342,7 +328,7 @@ namespace FairyGUI
 		internal void setup(XElement e)
 		{
 			name = attr(e, "name", name);
-			SetXY(num(e, "x", _x), num(e, "y", _y));
+			setXY(num(e, "x", _x), num(e, "y", _y));
 			SetSize(num(e, "width", _width), num(e, "height", _height));
 			string s = attr(e, "scale", null);
 			if (s != null)
@@ -424,7 +410,6 @@ namespace FairyGUI
 	public class Container : DisplayObject
 	{
 		public float x;
-		public float y;
 
 		internal Container(GObject owner) : base(owner)
 		{

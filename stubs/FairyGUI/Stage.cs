@@ -53,7 +53,7 @@ namespace FairyGUI
 
 	public class EventContext
 	{
-		public object sender;
+		internal object sender;
 		public InputEvent inputEvent;
 
 		internal EventContext(object sender, InputEvent inputEvent)
@@ -220,7 +220,7 @@ namespace FairyGUI
 			foreach (GObject o in chain)
 			{
 				EventListener l = o.listener(kind);
-				if (l != null)
+				if (l != null && !o.disposed)
 					l.call(new EventContext(o, evt));
 			}
 			return chain;

@@ -7,11 +7,16 @@ using UnityEngine;
 
 namespace FairyGUI
 {
-	// One package file: <package id name> holding <component id name [width height extension opaque title ...]>;
-	// a component holds <controller name selected>, <transition name duration> and its children in index order:
-	// component (src, pkg), list (defaultItem, layout, lineGap, columnGap), text, richtext, input, loader (url),
-	// image, graph, group, button, progressbar; each with name x y width height and optionally
-	// visible touchable grayed alpha rotation scale="x,y" pivot="x,y" anchor group="name" display="controller:page,page"
+	// A package is one file, res/ui/<name>.xml, read when first used:
+	// <package id="9ex6mw22" name="UIBuildButtonView">
+	//   <component id="9y1g1x" name="UIHousePanel" width="" height="" [extension="Button|ProgressBar"] [opaque="true"]>
+	//     <controller name="" selected="0"/>   in GetControllerAt order
+	//     <transition duration="0.5"/>          in GetTransitionAt order
+	//     children in GetChildAt order: component (src = component id or name, pkg = another package's id or name),
+	//     list (defaultItem = "ui://pkgId+compId", layout = SingleColumn|SingleRow|FlowHorizontal, lineGap, columnGap),
+	//     text, richtext, input (text), loader (url), image, graph, group, button, progressbar (value, max);
+	//     each with name x y width height, optionally visible touchable grayed alpha rotation scale="x,y"
+	//     pivot="x,y" anchor="true" group="a group's name" display="controller name:page,page"
 	public class UIPackage
 	{
 		private static readonly List<UIPackage> packages = new List<UIPackage>();
@@ -21,18 +26,13 @@ namespace FairyGUI
 		// Component definitions by id and by name
 		private readonly Dictionary<string, XElement> items = new Dictionary<string, XElement>();
 
-		public static UIPackage AddPackage(string name)
-		{
-			return find(name);
-		}
-
 		public static GObject CreateObject(string pkgName, string resName)
 		{
 			return find(pkgName).create(resName);
 		}
 
 		// "ui://pkgId+itemId" (ids of 8 characters) or "ui://pkgName/resName"
-		public static GObject CreateObjectFromURL(string url)
+		internal static GObject createFromURL(string url)
 		{
 			string rest = url.Substring("ui://".Length);
 			int slash = rest.IndexOf('/');
@@ -92,7 +92,6 @@ namespace FairyGUI
 				throw new KeyNotFoundException("FairyGUI: no component " + res + " in package " + name);
 			string url = "ui://" + id + GObject.attr(def, "id", "");
 			GComponent obj = UIObjectFactory.newComponent(url, GObject.attr(def, "extension", ""));
-			obj.resourceURL = url;
 			obj.name = GObject.attr(def, "name", "");
 			obj.construct(this, def);
 			return obj;
@@ -168,12 +167,12 @@ namespace FairyGUI
 
 	public class BaseFont
 	{
-		public string name;
+		internal string name;
 	}
 
 	public class DynamicFont : BaseFont
 	{
-		public Font nativeFont;
+		internal Font nativeFont;
 
 		public DynamicFont(string name, Font font)
 		{

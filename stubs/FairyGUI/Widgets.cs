@@ -1,67 +1,30 @@
 // Stand-in for FairyGUI (UI library): GButton, GList, GTextField, GTextInput, GLoader, GImage, GGraph, GProgressBar.
 using System;
-using System.Collections.Generic;
-using System.Globalization;
 using System.Xml.Linq;
 using UnityEngine;
 
 namespace FairyGUI
 {
-	// A component hit on its whole rect; its title and icon go to its "title" and "icon" children
+	// A component hit on its whole rect
 	public class GButton : GComponent
 	{
-		private string _title = "";
-		private string _icon;
-
 		public GButton()
 		{
 			opaque = true;
-		}
-
-		public string title
-		{
-			get { return _title; }
-			set
-			{
-				_title = value;
-				GTextField t = GetChild("title") as GTextField;
-				if (t != null)
-					t.text = value;
-			}
-		}
-
-		public string icon
-		{
-			get { return _icon; }
-			set
-			{
-				_icon = value;
-				GLoader l = GetChild("icon") as GLoader;
-				if (l != null)
-					l.url = value;
-			}
-		}
-
-		internal override void readProps(XElement e)
-		{
-			if (e.Attribute("title") != null)
-				title = attr(e, "title", "");
-			if (e.Attribute("icon") != null)
-				icon = attr(e, "icon", null);
 		}
 	}
 
 	// Items from its default item, laid out by index in a column, a row or rows wrapped at its width
 	public class GList : GComponent
 	{
-		public string defaultItem;
+		internal string defaultItem;
 		internal string layout = "SingleColumn";
 		internal float lineGap;
 		internal float columnGap;
 
 		public GObject AddItemFromPool()
 		{
-			return AddChild(UIPackage.CreateObjectFromURL(defaultItem));
+			return AddChild(UIPackage.createFromURL(defaultItem));
 		}
 
 		public int numItems { get { return children.Count; } }
@@ -84,7 +47,7 @@ namespace FairyGUI
 				float h = child.height * child.scale.y;
 				if (layout == "SingleRow")
 				{
-					child.SetXY(cx, 0);
+					child.setXY(cx, 0);
 					cx += w + columnGap;
 				}
 				else if (layout == "FlowHorizontal")
@@ -95,13 +58,13 @@ namespace FairyGUI
 						cy += lineSize + lineGap;
 						lineSize = 0;
 					}
-					child.SetXY(cx, cy);
+					child.setXY(cx, cy);
 					cx += w + columnGap;
 					lineSize = Math.Max(lineSize, h);
 				}
 				else
 				{
-					child.SetXY(0, cy);
+					child.setXY(0, cy);
 					cy += h + lineGap;
 				}
 			}
