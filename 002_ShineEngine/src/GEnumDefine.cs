@@ -32,7 +32,8 @@ public class BuildType
 
 /// <summary>
 /// What stands on a map cell. The building kinds come first in EBuildType order; a cell nobody
-/// holds is Empty, and None is a neighbour outside the map.
+/// holds is Empty. None is the road under the name the searches use (AStarSearch_road passes only
+/// None cells, AStarSearch lets a road drag cross Empty or None).
 /// </summary>
 public enum CellType
 {
@@ -41,7 +42,7 @@ public enum CellType
 	Factory,
 	CityServer,
 	Empty,
-	None
+	None = Road
 }
 
 /// <summary>
