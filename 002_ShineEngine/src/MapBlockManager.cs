@@ -503,7 +503,7 @@ public class MapBlockManager : MonoBehaviour
         else if (mapBlock.unlockingtype == 2)
         {
             //当前城市人口达到
-            if (GPlayer.data.user.livePeople >= mapBlock.unlockingnum)
+            if (UserSystemUtils.getAllPopulation() >= mapBlock.unlockingnum)
             {
                 if (CurrencySystemUtils.checkCurrency(mapBlock.moneytypr, mapBlock.moneynum))
                 {
