@@ -114,18 +114,23 @@ namespace ShineEngine
 			return m;
 		}
 
-		/// <summary>Adds the game's script by class name; a renderer field it leaves empty gets a child of that name carrying such a renderer.</summary>
+		/// <summary>
+		/// Adds the game's script by class name; a renderer or GameObject field it leaves empty gets a
+		/// child of that name carrying such a renderer (a MeshRenderer for a GameObject).
+		/// </summary>
 		private static void addScript(GameObject go,string typeName)
 		{
 			Type type=AppDomain.CurrentDomain.GetAssemblies().Select(a=>a.GetType(typeName)).First(t=>t!=null);
 			Component c=go.AddComponent(type);
 			foreach(FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if(typeof(Renderer).IsAssignableFrom(f.FieldType) && f.GetValue(c)==null)
+				bool isObject=f.FieldType==typeof(GameObject);
+				if((isObject || typeof(Renderer).IsAssignableFrom(f.FieldType)) && f.GetValue(c)==null)
 				{
 					GameObject part=new GameObject(f.Name);
 					part.transform.SetParent(go.transform,false);
-					f.SetValue(c,part.AddComponent(f.FieldType));
+					Component r=part.AddComponent(isObject ? typeof(MeshRenderer) : f.FieldType);
+					f.SetValue(c,isObject ? (object)part : r);
 				}
 			}
 		}
