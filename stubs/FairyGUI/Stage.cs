@@ -110,11 +110,13 @@ namespace FairyGUI
 
 		public EventListener onTouchBegin { get { return _onTouchBegin ?? (_onTouchBegin = new EventListener()); } }
 
-		// The pointer is over a shown, touchable UI object
+		// The pointer was over a shown, touchable UI object when this frame's input was handled
 		public static bool isTouchOnUI
 		{
-			get { return hit(pointer()) != null; }
+			get { return overUI; }
 		}
+
+		private static bool overUI;
 
 		private static Vector2 pointer()
 		{
@@ -133,6 +135,7 @@ namespace FairyGUI
 		internal void update()
 		{
 			Vector2 pos = pointer();
+			overUI = hit(pos) != null;
 			bool held = Input.GetMouseButton(0);
 			if (held && !down)
 				begin(pos);
