@@ -613,9 +613,9 @@ public class BuildManager : MonoBehaviour
             List<Vector2Int> inList = new List<Vector2Int>();
             foreach (Vector2Int v in getBuildNeightPoint(model, (EDir)i))
             {
-                // A side counts only if every cell next to it is unlocked and empty; one blocked
-                // cell empties that side's list.
-                if (mapGrid[v.x, v.y].isUnlock && mapGrid[v.x, v.y].cellType == CellType.Empty)
+                // A side counts only if every cell next to it is unlocked road (a building is built
+                // along a road); one other cell empties that side's list.
+                if (mapGrid[v.x, v.y].isUnlock && mapGrid[v.x, v.y].cellType == CellType.Road)
                 {
                     inList.Add(v);
                 }
@@ -637,7 +637,7 @@ public class BuildManager : MonoBehaviour
         {
             Cell cell = mapGrid[v.x, v.y];
             // Return codes: -3 means a locked cell is covered, -2 means a cell is taken by another
-            // building, -1 means no free side, and 0 to 3 is the first free side in EDir order.
+            // building, -1 means no side along a road, and 0 to 3 is the first such side in EDir order.
             if (!cell.isUnlock) return -3;
             if (cell.cellType != CellType.Empty && cell.structureKey != model.structurekey) return -2;
         }

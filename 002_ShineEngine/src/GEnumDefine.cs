@@ -249,11 +249,11 @@ public enum EServiceBuildingType
 }
 
 /// <summary>
-/// Service type under the name ItemServerBubbleLogic uses.
+/// Bubble type of a missing-service bubble under the name ItemServerBubbleLogic compares it with.
 /// </summary>
 public enum EnumTreeServerType
 {
-	Water = EnumServicesType.Water
+	Water = BubbleType.bubble_server
 }
 
 /// <summary>

@@ -460,6 +460,7 @@ public class StructureModel : MonoBehaviour
 		setPos(new Vector2Int(data.x, data.y));
 		setAura(data.auramgr);
 		this.data.buildIndex = data.buildIndex;
+		this.data.id = data.id;
 		setFire(data.isFire);
 		setFeiQiData();
         TimeDriver.instance.setTimeOut(()=> { initBuff(); } ,1);
@@ -674,7 +675,7 @@ public class StructureModel : MonoBehaviour
 		}
 		return 1;
 	}
-	public void setMapCellType(CellType type, string key = null)
+	public void setMapCellType(CellType type, string key = "")
 	{
 		// The outer loop variable y walks size.x and is added to the x coordinate, while x walks
 		// size.y and is added to y, so every cell of the footprint gets the key. Cells outside

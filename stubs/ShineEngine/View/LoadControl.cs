@@ -129,7 +129,8 @@ namespace ShineEngine
 				{
 					GameObject part=new GameObject(f.Name);
 					part.transform.SetParent(go.transform,false);
-					Component r=part.AddComponent(isObject ? typeof(MeshRenderer) : f.FieldType);
+					Renderer r=(Renderer)part.AddComponent(isObject ? typeof(MeshRenderer) : f.FieldType);
+					r.material=blankMaterial(f.Name);
 					f.SetValue(c,isObject ? (object)part : r);
 				}
 			}
