@@ -7,8 +7,8 @@ using UnityEngine;
 
 /// <summary>
 /// A class in the global namespace: OhayooSdkInitSystemUtils calls LGSDKCore.Init and uses the
-/// LG* types without any using, so they stand there too. GameInit's "using LGSDKCore;" cannot
-/// also be met: one name cannot be both a class and a namespace.
+/// LG* types without any using, so they stand there too. One name cannot also be a namespace, so
+/// GameInit's "using LGSDKCore;" was dropped (GameInit uses nothing from such a namespace).
 /// </summary>
 public static class LGSDKCore
 {
