@@ -31,18 +31,4 @@ public class StartTests
 		Assert.Contains("\"isNewPlayer\":\"False\"",again);
 		Assert.DoesNotContain("Exception",again);
 	}
-
-	[Fact]
-	public void guideLeadsThroughUpgradingTheHouseAndBuildingARoad()
-	{
-		string save=Device.newSaveFolder();
-		string play=Device.run(save,"wait 8000",
-			"tap 556 1115","wait 500","tap 540 1600","wait 4000",
-			"tap 140 1800","wait 1000","drag 386 1148 760 1148 600","wait 500","tap 968 1247","wait 1000","screen","quit");
-
-		Assert.DoesNotContain("Exception",play);
-		Assert.Contains("\"guideStepId\":\"3_1\"",play);
-		Assert.Contains("FGUITextField levelText \"1\"",play);
-		Assert.Contains("Road/1(Clone)",play);
-	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for ShineEngine (app framework): LoadControl. Art is not shipped: a loaded path gives a blank
-// placeholder made from its kind (a prefab is a GameObject with a renderer, a box collider and one child
+// placeholder made from its kind (a prefab is a GameObject with a renderer, a box collider (none for an
+// effect) and one child
 // "mesh" with a renderer, carrying the scripts res/scene/prefabs.txt lists for it; a material a blank
 // Material; a font a Font; anything else a blank Object).
 using System;
@@ -89,7 +90,9 @@ namespace ShineEngine
 			GameObject go=new GameObject(name);
 			go.transform.SetParent(_assetRoot.transform,false);
 			go.AddComponent<MeshRenderer>().material=blankMaterial(name);
-			go.AddComponent<BoxCollider>();
+			// Effects (sceneEffect/) are particles: nothing to hit
+			if(!path.StartsWith("sceneEffect/"))
+				go.AddComponent<BoxCollider>();
 			GameObject child=new GameObject("mesh");
 			child.transform.SetParent(go.transform,false);
 			child.AddComponent<MeshRenderer>().material=blankMaterial(name);
