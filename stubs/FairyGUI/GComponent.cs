@@ -176,7 +176,7 @@ namespace FairyGUI
 			}
 			readProps(def);
 			childrenChanged();
-			ConstructFromXML(new XML(def));
+			ConstructFromXML(new XML());
 		}
 	}
 

@@ -51,12 +51,6 @@ namespace FairyGUI
 			set { setXY(value, _y); }
 		}
 
-		public float y
-		{
-			get { return _y; }
-			set { setXY(_x, value); }
-		}
-
 		public Vector3 position
 		{
 			get { return new Vector3(_x, _y, _z); }
@@ -76,19 +70,16 @@ namespace FairyGUI
 		public float width
 		{
 			get { return _width; }
-			set { SetSize(value, _height); }
 		}
 
 		public float height
 		{
 			get { return _height; }
-			set { SetSize(_width, value); }
 		}
 
 		public Vector2 size
 		{
 			get { return new Vector2(_width, _height); }
-			set { SetSize(value.x, value.y); }
 		}
 
 		public void SetSize(float wv, float hv)

@@ -172,12 +172,9 @@ namespace FairyGUI
 
 	public class DynamicFont : BaseFont
 	{
-		internal Font nativeFont;
-
 		public DynamicFont(string name, Font font)
 		{
 			this.name = name;
-			nativeFont = font;
 		}
 	}
 
@@ -194,14 +191,11 @@ namespace FairyGUI
 
 namespace FairyGUI.Utils
 {
-	// A component's definition, handed to ConstructFromXML
+	// What ConstructFromXML is handed; nothing reads the definition from it, so it holds none
 	public class XML
 	{
-		internal readonly XElement element;
-
-		internal XML(XElement element)
+		internal XML()
 		{
-			this.element = element;
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the IFix hot-fix runtime (IFix, IFix.Core): the attribute and the types the
-// generated files use. No patch is loaded, so these hold only what their callers pass.
+// generated files use. No patch is loaded, so nothing reads what their callers pass and they keep none of it.
 using System;
 
 /// <summary>Marks code a patch may replace (used without a using, so it stands in the global namespace).</summary>
@@ -13,11 +13,8 @@ namespace IFix.Core
 	[AttributeUsage(AttributeTargets.All)]
 	public class IDTagAttribute:Attribute
 	{
-		public int id;
-
 		public IDTagAttribute(int id)
 		{
-			this.id=id;
 		}
 	}
 
@@ -27,19 +24,8 @@ namespace IFix.Core
 
 	public class AnonymousStorey
 	{
-		protected int fieldNum;
-		protected int[] fieldTypes;
-		protected int typeIndex;
-		protected int[] vTable;
-		protected VirtualMachine virtualMachine;
-
 		public AnonymousStorey(int fieldNum,int[] fieldTypes,int typeIndex,int[] vTable,VirtualMachine virtualMachine)
 		{
-			this.fieldNum=fieldNum;
-			this.fieldTypes=fieldTypes;
-			this.typeIndex=typeIndex;
-			this.vTable=vTable;
-			this.virtualMachine=virtualMachine;
 		}
 	}
 }

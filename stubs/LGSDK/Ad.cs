@@ -34,13 +34,8 @@ namespace LGSDKAd
 	{
 		public class ExpectedImageSize
 		{
-			public int width;
-			public int height;
-
 			public ExpectedImageSize(int width, int height)
 			{
-				this.width = width;
-				this.height = height;
 			}
 		}
 

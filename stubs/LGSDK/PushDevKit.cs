@@ -1,5 +1,5 @@
-// Stand-in for the publisher SDK's push and dev-kit services (LGSDKPush, LGSDKDevKit): the handlers are
-// stored; no push or deep link arrives on this machine.
+// Stand-in for the publisher SDK's push and dev-kit services (LGSDKPush, LGSDKDevKit): no push or deep
+// link arrives on this machine, so the handlers are never called and not kept.
 using System;
 
 public class NotifyClickCallbackEntity
@@ -14,13 +14,8 @@ namespace LGSDKPush
 {
 	public static class PushService
 	{
-		private static Action<NotifyClickCallbackEntity> notifyClickCallback;
-		private static Action<PushArriveCallbackEntity> pushArriveCallback;
-
 		public static void Android_InitPushCallback(Action<NotifyClickCallbackEntity> onNotifyClick, Action<PushArriveCallbackEntity> onPushArrive)
 		{
-			notifyClickCallback = onNotifyClick;
-			pushArriveCallback = onPushArrive;
 		}
 	}
 }
@@ -29,11 +24,8 @@ namespace LGSDKDevKit
 {
 	public static class DevKitBaseService
 	{
-		private static Action<string> deepLinkCallback;
-
 		public static void Android_RegisterDeepLinkInnerCallBack(Action<string> callback)
 		{
-			deepLinkCallback = callback;
 		}
 	}
 }

@@ -29,7 +29,6 @@ namespace LitJson
 
 		public object this[string key]
 		{
-			get {return _values[key];}
 			set {_values[key]=value;}
 		}
 

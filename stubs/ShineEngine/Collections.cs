@@ -50,14 +50,6 @@ namespace ShineEngine
 			return _dic.ContainsKey(key);
 		}
 
-		public V remove(K key)
-		{
-			V v;
-			if(_dic.TryGetValue(key,out v))
-				_dic.Remove(key);
-			return v;
-		}
-
 		public bool isEmpty()
 		{
 			return _dic.Count==0;
@@ -103,10 +95,6 @@ namespace ShineEngine
 
 	public class IntObjectMap<V>:SMap<int,V>
 	{
-		public IntObjectMap()
-		{
-		}
-
 		public IntObjectMap(int capacity):base(capacity)
 		{
 		}

@@ -18,11 +18,6 @@ namespace ShineEngine
 			toReadBytesSimple(stream);
 		}
 
-		public void writeBytesSimple(BytesWriteStream stream)
-		{
-			toWriteBytesSimple(stream);
-		}
-
 		protected virtual void toReadBytesSimple(BytesReadStream stream)
 		{
 		}
@@ -44,9 +39,6 @@ namespace ShineEngine
 	/// <summary>A save-data upgrade step.</summary>
 	public interface BaseSaveDataLevelUp
 	{
-		int getVersion();
-
-		void onLevelUp(Player player);
 	}
 
 	/// <summary>Config extension: built and initialised once every table is read.</summary>

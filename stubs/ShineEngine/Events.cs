@@ -36,11 +36,6 @@ namespace ShineEngine
 		{
 		}
 
-		public int id
-		{
-			get {return type;}
-		}
-
 		/// <summary>A handler that sets this finishes later, when it calls it.</summary>
 		public Action asyncFinishCall
 		{

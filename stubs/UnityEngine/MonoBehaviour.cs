@@ -90,15 +90,10 @@ namespace UnityEngine
 		private static readonly string[] messages = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "OnGUI", "OnDisable", "OnDestroy" };
 		internal static int copying;
 
-		// Input for the next frame: a touch (the first also moves the mouse), the mouse, a key held or not, the wheel
+		// Input for the next frame: a touch (the first also moves the mouse), a key held or not, the wheel
 		public static void setTouch(int fingerId, Vector2 position, TouchPhase phase)
 		{
 			Input.setTouch(fingerId, position, phase);
-		}
-
-		public static void setMouse(Vector2 position, bool held)
-		{
-			Input.setMouse(position, held);
 		}
 
 		public static void setKey(KeyCode key, bool held)
@@ -165,7 +160,7 @@ namespace UnityEngine
 
 		private static bool live(MonoBehaviour b)
 		{
-			return !b.destroyed && b.isActiveAndEnabled;
+			return !b.destroyed && b.gameObject.activeInHierarchy;
 		}
 
 		// Calls a message method (any access, declared anywhere up the class chain); logs what it throws
@@ -211,7 +206,7 @@ namespace UnityEngine
 				b.awoken = true;
 				send(b, "Awake");
 			}
-			if (b.enabled && !b.onEnabled && !b.destroyed && b.gameObject.activeInHierarchy)
+			if (!b.onEnabled && !b.destroyed && b.gameObject.activeInHierarchy)
 			{
 				b.onEnabled = true;
 				send(b, "OnEnable");
@@ -268,22 +263,11 @@ namespace UnityEngine
 					wake(b);
 				else
 				{
-					// Deactivation stops coroutines; disabling the behaviour does not
+					// Deactivation stops coroutines
 					sleep(b);
 					b.coroutines.Clear();
 				}
 			}
-		}
-
-		internal static void enabledChanged(Behaviour c)
-		{
-			MonoBehaviour b = c as MonoBehaviour;
-			if (b == null || !b.awoken || !b.gameObject.activeInHierarchy)
-				return;
-			if (b.enabled)
-				wake(b);
-			else
-				sleep(b);
 		}
 
 		internal static void goingAway(GameObject go)

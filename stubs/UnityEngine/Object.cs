@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -86,16 +85,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o)
 		{
 			return !ReferenceEquals(o, null) && !o.destroyed;
-		}
-
-		public override bool Equals(object o)
-		{
-			return ReferenceEquals(this, o) || (o == null && destroyed);
-		}
-
-		public override int GetHashCode()
-		{
-			return RuntimeHelpers.GetHashCode(this);
 		}
 
 		public override string ToString()
@@ -277,8 +266,6 @@ namespace UnityEngine
 				if (c is Transform || c.destroyed)
 					continue;
 				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-				if (c is Behaviour)
-					((Behaviour)cc)._enabled = ((Behaviour)c)._enabled;
 				go.attach(cc);
 				map[c] = cc;
 			}
@@ -383,20 +370,5 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		internal bool _enabled = true;
-
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value)
-					return;
-				_enabled = value;
-				PlayerLoop.enabledChanged(this);
-			}
-		}
-
-		internal bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 }

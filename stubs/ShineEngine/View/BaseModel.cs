@@ -25,22 +25,12 @@ public class BaseModel:GComponent
 public class BaseButtonModel:GButton
 {
 	protected BaseLogic _logic;
-
-	public BaseLogic logic
-	{
-		get {return _logic;}
-	}
 }
 
 /// <summary>A progress bar model; _logic is the logic driving it.</summary>
 public class BaseProgressBarModel:GProgressBar
 {
 	protected BaseLogic _logic;
-
-	public BaseLogic logic
-	{
-		get {return _logic;}
-	}
 }
 
 /// <summary>Text field whose text goes through FGUIControl.getlanguage (a language key shows its translation).</summary>
@@ -48,7 +38,6 @@ public class FGUITextField:GTextField
 {
 	public override string text
 	{
-		get {return base.text;}
 		set {base.text=FGUIControl.getlanguage(value);}
 	}
 }
