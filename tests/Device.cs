@@ -25,9 +25,15 @@ public static class Device
 	/// <summary>What the host printed for the commands.</summary>
 	public static string run(string saveFolder,params string[] commands)
 	{
+		return runIn(root,saveFolder,commands);
+	}
+
+	/// <summary>The same, started in workDir (the host reads the res folder found there).</summary>
+	public static string runIn(string workDir,string saveFolder,string[] commands)
+	{
 		string config=new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
 		ProcessStartInfo info=new ProcessStartInfo("dotnet",Path.Combine(root,"host","bin",config,"net10.0","Host.dll"));
-		info.WorkingDirectory=root;
+		info.WorkingDirectory=workDir;
 		info.RedirectStandardInput=true;
 		info.RedirectStandardOutput=true;
 		info.RedirectStandardError=true;

@@ -10,9 +10,14 @@ public class JobTests
 {
 	private static string play(string job)
 	{
-		string dir=Path.Combine(Device.root,"tests","jobs");
-		string[] commands=File.ReadAllLines(Path.Combine(dir,"guide.txt")).Concat(File.ReadAllLines(Path.Combine(dir,job+".txt"))).ToArray();
-		string output=Device.run(Device.newSaveFolder(),commands);
+		return playIn(Device.root,File.ReadAllLines(Path.Combine(Device.root,"tests","jobs",job+".txt")));
+	}
+
+	/// <summary>The guide, then the given commands, with the host started in workDir.</summary>
+	private static string playIn(string workDir,string[] commands)
+	{
+		string guide=Path.Combine(Device.root,"tests","jobs","guide.txt");
+		string output=Device.runIn(workDir,Device.newSaveFolder(),File.ReadAllLines(guide).Concat(commands).ToArray());
 		Assert.DoesNotContain("Exception",output);
 		Assert.Contains("完成7_4引导",output);
 		return output;
@@ -75,6 +80,27 @@ public class JobTests
 		Assert.Contains("taskName \"建造供水站\"",output);
 		Assert.Contains("taskName \"建造加工厂\"",output);
 		Assert.Contains("diamondText \"44\"",output);
+		// once the 60 s change of materials runs out, the house's arrow upgrades it
+		Assert.Contains("House/win(Clone) (4,2,-36) at 496,1037 (3 of them)",lastScreen(output));
+	}
+
+	[Fact]
+	public void taskButtonGoesAfterTheLastTask()
+	{
+		// a copy of res/ whose task table keeps only the first task
+		string work=Device.newSaveFolder();
+		foreach(string file in Directory.GetFiles(Path.Combine(Device.root,"res"),"*",SearchOption.AllDirectories))
+		{
+			string copy=Path.Combine(work,Path.GetRelativePath(Device.root,file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file,copy);
+		}
+		string table=Path.Combine(work,"res","config","Growingtask.csv");
+		File.WriteAllLines(table,File.ReadAllLines(table).Take(2));
+
+		// claim it (open the task, claim), then tap the task button and its award where they were
+		string output=playIn(work,new[]{"tap 60 320","wait 1000","tap 190 320","wait 2000","tap 60 320","tap 190 320","wait 1000","tap 190 320","wait 1000","screen"});
+		Assert.DoesNotContain("taskBtn",lastScreen(output));
 	}
 
 	[Fact]

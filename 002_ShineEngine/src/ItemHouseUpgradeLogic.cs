@@ -126,9 +126,8 @@ public class ItemHouseUpgradeLogic : ItemLogic
             if(model.upgradeButton.change.selectedIndex == 1)
             {
                 var oldHouseUpData= HouseSystemUtils.getUpHouseData(e.key);
-                // The old data is read before removal because its nextId is copied into the new
-                // data.
-                HouseSystemUtils.removeUpLevelData(e.key);
+                // The old data's nextId is copied into the new data, which addUpLevelData puts in
+                // its place (removing it would dispose this arrow).
                 //根据住宅类型随机生成
                 var data= GameManager.game.buildManager.houseManager.createHouseItemData(e.key);
                 data.nextId = oldHouseUpData.nextId;

@@ -519,9 +519,10 @@ public class UIUserViewLogic:BaseLogic
             model.goldNode.visible = int.Parse(step[0]) > 1 || GameManager.game.showgoldNode;
             model.storeNode.visible= int.Parse(step[0]) > 4;
             model.settingButton.visible = int.Parse(step[0]) > 6;
-            // Diamonds appear from step 7_3 onward; the task button appears only after guide 7.
+            // Diamonds appear from step 7_3 onward; the task button appears only after guide 7,
+            // while there is a task.
             model.diamondNode.visible= int.Parse(step[0]) > 7 ||(int.Parse(step[0])==7 && int.Parse(step[1]) >= 3);
-            model.taskBtn.visible = int.Parse(step[0]) > 7;
+            model.taskBtn.visible = int.Parse(step[0]) > 7 && TaskSystemUtils.isTask();
         }
     }
 }
