@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -112,6 +113,18 @@ public class JobTests
 		Assert.Contains("ad_position\":\"福利视频",output);
 		Assert.Contains("diamondText \"44\"",output);
 		Assert.Contains("playerName \"z\"",output);
+	}
+
+	[Fact]
+	public void twoFingersZoomTurnAndTiltTheCameraWithinItsLimits()
+	{
+		string[] ground=play("camera").Split("[screen]").TakeLast(9)
+			.Select(s=>Regex.Match(s,@"sceneObjects/ground \S+ at (\S+)").Groups[1].Value).ToArray();
+
+		// spread, spread, spread at the nearest; pinch; twist; tilt, tilt at the steepest; on the HUD
+		bool[] moved={true,true,false,true,true,true,false,false};
+		for(int i=0;i<moved.Length;i++)
+			Assert.Equal(moved[i],ground[i+1]!=ground[i]);
 	}
 
 	[Fact]
