@@ -14,11 +14,11 @@ public class JobTests
 		return playIn(Device.root,File.ReadAllLines(Path.Combine(Device.root,"tests","jobs",job+".txt")));
 	}
 
-	/// <summary>The guide, then the given commands, with the host started in workDir.</summary>
-	private static string playIn(string workDir,string[] commands)
+	/// <summary>The guide, then the given commands, with the host started in workDir (on a new save folder unless given).</summary>
+	private static string playIn(string workDir,string[] commands,string saveFolder=null)
 	{
 		string guide=Path.Combine(Device.root,"tests","jobs","guide.txt");
-		string output=Device.runIn(workDir,Device.newSaveFolder(),File.ReadAllLines(guide).Concat(commands).ToArray());
+		string output=Device.runIn(workDir,saveFolder??Device.newSaveFolder(),File.ReadAllLines(guide).Concat(commands).ToArray());
 		Assert.DoesNotContain("Exception",output);
 		Assert.Contains("完成7_4引导",output);
 		return output;
@@ -125,6 +125,20 @@ public class JobTests
 		bool[] moved={true,true,false,true,true,true,false,false};
 		for(int i=0;i<moved.Length;i++)
 			Assert.Equal(moved[i],ground[i+1]!=ground[i]);
+	}
+
+	[Fact]
+	public void audioSwitchesHoldAtRestart()
+	{
+		// settings: music off, sound off, close
+		string save=Device.newSaveFolder();
+		playIn(Device.root,new[]{"tap 1020 80","wait 1000","tap 740 885","tap 740 1065","tap 880 720","wait 1000"},save);
+
+		// a new start plays no music, a tap on settings no sound, and the view shows both off; both on again
+		string again=Device.run(save,"wait 8000","tap 1020 80","wait 1000","screen","tap 740 885","tap 740 1065");
+		Assert.DoesNotContain("[audio]",again.Substring(0,again.IndexOf("> tap 740 885")));
+		Assert.Equal(2,Regex.Matches(lastScreen(again),"GImage off").Count);
+		Assert.Contains("[audio] music",Device.run(save,"wait 8000"));
 	}
 
 	[Fact]

@@ -1,9 +1,10 @@
 // Stand-in for ShineEngine (app framework): GameC (the game layer's controls), TouchControl and
 // KeyboardControl (the device's input turned into hooks, polled every frame), STouchControl, MainC with
-// its audio (records and prints what plays). GameC, TouchControl and KeyboardControl are in the global
-// namespace: their game files use them without a using.
+// its audio (records and prints what plays, keeps its switches in the save folder). GameC, TouchControl
+// and KeyboardControl are in the global namespace: their game files use them without a using.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using ShineEngine;
 
@@ -99,12 +100,30 @@ namespace ShineEngine
 		public static AudioControl audio;
 	}
 
-	/// <summary>Plays nothing: records what would play (the music now, every sound) and prints it.</summary>
+	/// <summary>Plays nothing: records what would play (the music now, every sound) and prints it. Its two
+	/// switches are the app's own settings, kept in the save folder (audio.txt) and read when it is made.</summary>
 	public class AudioControl
 	{
 		private bool _musicSwitch=true;
+		private bool _soundSwitch=true;
 		private string _musicPath;
 		private bool _musicLoop;
+
+		private static string switchFile {get {return Path.Combine(Application.persistentDataPath,"audio.txt");}}
+
+		public AudioControl()
+		{
+			if(!File.Exists(switchFile))
+				return;
+			string[] lines=File.ReadAllLines(switchFile);
+			_musicSwitch=lines[0]=="music on";
+			_soundSwitch=lines[1]=="sound on";
+		}
+
+		private void keep()
+		{
+			File.WriteAllLines(switchFile,new string[]{_musicSwitch ? "music on" : "music off",_soundSwitch ? "sound on" : "sound off"});
+		}
 
 		/// <summary>The music playing now (null for none).</summary>
 		public string music;
@@ -118,6 +137,7 @@ namespace ShineEngine
 			set
 			{
 				_musicSwitch=value;
+				keep();
 				if(!value)
 					music=null;
 				else if(_musicPath!=null)
@@ -125,7 +145,11 @@ namespace ShineEngine
 			}
 		}
 
-		public bool soundSwitch=true;
+		public bool soundSwitch
+		{
+			get {return _soundSwitch;}
+			set {_soundSwitch=value; keep();}
+		}
 
 		/// <summary>Replaces the music (when music is on). The same music already playing carries on unless restart.</summary>
 		public void playMusic(string path,bool loop,bool restart)
