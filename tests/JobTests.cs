@@ -145,11 +145,18 @@ public class JobTests
 	public void buildingsMoveAndAreRemoved()
 	{
 		string output=play("move_remove");
+		string[] screens=output.Split("[screen]");
 
 		Assert.Contains("Factory/build(Clone) (9.5,0,-35.5)",output);
 		Assert.Contains("powerTower/cityBuild(Clone) (6,0,-36)",output);
 		Assert.True(output.Split("sound/house_destroy.mp3").Length>2);
-		Assert.DoesNotContain("Factory/build",lastScreen(output));
-		Assert.DoesNotContain("powerTower",lastScreen(output));
+		// the remove view opens above the scene's widgets, and its confirm removes the power plant
+		Assert.True(screens[^4].IndexOf("UIRemove")>screens[^4].IndexOf("SceneUIView"));
+		Assert.DoesNotContain("Factory/build",screens[^3]);
+		Assert.DoesNotContain("powerTower",screens[^3]);
+		// a tap on the greyed-out tick leaves the house site (and its widget) where it was
+		string site=Regex.Match(screens[^2],@"ItemConfirm ItemConfirm \S+").Value;
+		Assert.Contains("norightBtn",screens[^1]);
+		Assert.Equal(site,Regex.Match(screens[^1],@"ItemConfirm ItemConfirm \S+").Value);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for ShineEngine (app framework): FGUIControl, which opens and closes views (serial ids),
-// keeps the item logics and gives both their frame updates.
+// keeps the item logics and gives both their frame updates; the views of a type share a layer.
 using System;
 using System.Collections.Generic;
 using FairyGUI;
@@ -15,6 +15,7 @@ namespace ShineEngine
 		/// <summary>Open views in opening order.</summary>
 		private List<BaseLogic> _openViews=new List<BaseLogic>();
 		private List<BaseLogic> _items=new List<BaseLogic>();
+		private Dictionary<int,GComponent> _layers=new Dictionary<int,GComponent>();
 
 		/// <summary>Text fields and loaders are made as the framework's own, then the game's components are registered.</summary>
 		public virtual void init()
@@ -52,7 +53,7 @@ namespace ShineEngine
 			_openViews.Add(logic);
 			logic.create(showData);
 			GComponent model=(GComponent)UIPackage.CreateObject(logic.getPackageName(),logic.getModelName());
-			GRoot.inst.AddChildAt(model,layerIndex(logic.getViewType()));
+			layer(logic.getViewType()).AddChild(model);
 			logic.loadEnd(model);
 			logic.showAll();
 			onShowView(logic);
@@ -60,16 +61,25 @@ namespace ShineEngine
 			return serialID;
 		}
 
-		/// <summary>GRoot index below the first open view of a higher type (the top when none).</summary>
-		private int layerIndex(int viewType)
+		/// <summary>The views of a type share one full-screen layer under GRoot, below the layers of higher
+		/// types (at the top when none), so a view's sortingOrder orders it only within its layer.</summary>
+		private GComponent layer(int viewType)
 		{
+			GComponent layer;
+			if(_layers.TryGetValue(viewType,out layer))
+				return layer;
+			layer=new GComponent();
+			layer.name="layer"+viewType;
+			layer.SetSize(GRoot.inst.width,GRoot.inst.height);
 			int index=GRoot.inst.numChildren;
-			foreach(BaseLogic view in _openViews)
+			foreach(KeyValuePair<int,GComponent> higher in _layers)
 			{
-				if(view.getViewType()>viewType && view.model!=null && view.model.parent==GRoot.inst)
-					index=Math.Min(index,GRoot.inst.GetChildIndex(view.model));
+				if(higher.Key>viewType)
+					index=Math.Min(index,GRoot.inst.GetChildIndex(higher.Value));
 			}
-			return index;
+			GRoot.inst.AddChildAt(layer,index);
+			_layers[viewType]=layer;
+			return layer;
 		}
 
 		/// <summary>Closes a view by serial id (an id already closed is ignored): exit, dispose, then onDisposeView. Exit actions run at once either way.</summary>
