@@ -28,11 +28,11 @@ public static class Device
 		return runIn(root,saveFolder,commands);
 	}
 
-	/// <summary>The same, started in workDir (the host reads the res folder found there).</summary>
-	public static string runIn(string workDir,string saveFolder,string[] commands)
+	/// <summary>The same, started in workDir (the host reads the res folder found there), on the given first scene.</summary>
+	public static string runIn(string workDir,string saveFolder,string[] commands,string scene="main")
 	{
 		string config=new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
-		ProcessStartInfo info=new ProcessStartInfo("dotnet",Path.Combine(root,"host","bin",config,"net10.0","Host.dll"));
+		ProcessStartInfo info=new ProcessStartInfo("dotnet",new[]{Path.Combine(root,"host","bin",config,"net10.0","Host.dll"),scene});
 		info.WorkingDirectory=workDir;
 		info.RedirectStandardInput=true;
 		info.RedirectStandardOutput=true;

@@ -159,4 +159,21 @@ public class JobTests
 		Assert.Contains("norightBtn",screens[^1]);
 		Assert.Equal(site,Regex.Match(screens[^1],@"ItemConfirm ItemConfirm \S+").Value);
 	}
+
+	[Fact]
+	public void sdkSampleStartsTheSdkAndPlaysTheRewardVideo()
+	{
+		// its button: load (a second tap while loading and a third while the ad plays are refused)
+		string output=Device.runIn(Device.root,Device.newSaveFolder(),new[]{"wait 3000","tap 150 150","tap 150 150","wait 1000","tap 150 150","wait 5000"},"sdkdemo");
+
+		string[] order={"CurrentSdkVersion","deviceID = ","登录成功","OnRewardVideoAdLoad","OnRewardVideoAdCached","onRewardedAdShow",
+			"广告已经加载","onVideoComplete","OnRewardVerify : rewardVerify = True","onRewardedAdClosed"};
+		int at=0;
+		foreach(string step in order)
+		{
+			at=output.IndexOf(step,at);
+			Assert.True(at>=0,step);
+		}
+		Assert.Single(Regex.Matches(output,"OnRewardVideoAdLoad"));
+	}
 }
