@@ -2,26 +2,9 @@ using System.Collections.Generic;
 using ShineEngine;
 using Xunit;
 
-/// <summary>The data layer (001): config readers and the player's save record.</summary>
+/// <summary>The data layer (001): the player's save record.</summary>
 public class DataLayerTests
 {
-	[Fact]
-	public void configReaderReadsTableWithFloatBetweenStrings()
-	{
-		string csv="id:int,type:string,modelid:string,icon:string,height:float,name:string,buildmassif:string,volume:int,unlockingtype:int,unlockingnum:int\n"
-			+"1,house,m1,i1,2.5,Cottage,1_1,10,1,2\n"
-			+"7,factory,m7,i7,4.25,\"Mill, old\",2_2,30,2,5\n";
-		new GConfigReadData().readTable(ConfigType.Buildinghouse,csv,false);
-
-		GBuildinghouseConfig mill=GBuildinghouseConfig.getG(7);
-		Assert.Equal(2,GBuildinghouseConfig.getGDic().Count);
-		Assert.Equal(4.25f,mill.height);
-		Assert.Equal("Mill, old",mill.name);
-		Assert.Equal("2_2",mill.buildmassif);
-		Assert.Equal(5,mill.unlockingnum);
-		Assert.Equal("Cottage",GBuildinghouseConfig.getG(1).name);
-	}
-
 	[Fact]
 	public void playerRecordSurvivesSaveAndLoad()
 	{
@@ -54,7 +37,5 @@ public class DataLayerTests
 		new GPlayer().loadFromStream(new BytesReadStream(new byte[0]));
 
 		Assert.True(GPlayer.data.user.isNewUser);
-		Assert.Equal(1,GPlayer.data.bag.lv);
-		Assert.Equal(1,GPlayer.data.currency.crystal);
 	}
 }

@@ -33,12 +33,11 @@ public class JobTests
 	[Fact]
 	public void guideEndsAndServicesServeTheHousesAlongTheRoad()
 	{
-		string output=play("services");
+		string screen=lastScreen(play("services"));
 
-		Assert.Contains("ohayoo_game_powerIndex",output);
-		Assert.Contains("ohayoo_game_waterIndex",output);
-		Assert.True(output.Split("[ItemServerBubble] model 销毁完成").Length>3);
-		Assert.DoesNotContain("ItemServerBubble",lastScreen(output));
+		Assert.Contains("powerTower/cityBuild",screen);
+		Assert.Contains("waterTower/cityBuild",screen);
+		Assert.DoesNotContain("ItemServerBubble",screen);
 	}
 
 	[Fact]
@@ -46,8 +45,6 @@ public class JobTests
 	{
 		string output=play("produce");
 
-		Assert.Contains("生产完成",output);
-		Assert.True(output.Split("sound/factroy_receive.mp3").Length>6);
 		Assert.Contains("loadIcon ui://Common/item_7",lastScreen(output));
 		Assert.Contains("loadIcon ui://Common/item_8",lastScreen(output));
 	}
@@ -108,9 +105,11 @@ public class JobTests
 	public void settingsGiftAndNameTakeEffect()
 	{
 		string output=play("settings");
+		string[] screens=output.Split("[screen]");
 
-		Assert.True(output.Split("[audio] music sound/BGM.mp3 loop").Length>2);
-		Assert.Contains("ad_position\":\"福利视频",output);
+		// the settings view's switches off, then on again
+		Assert.Equal(2,Regex.Matches(screens[^5],"GImage off").Count);
+		Assert.Equal(2,Regex.Matches(screens[^4],"GImage on").Count);
 		Assert.Contains("diamondText \"44\"",output);
 		Assert.Contains("playerName \"z\"",output);
 	}

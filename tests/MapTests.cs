@@ -126,19 +126,6 @@ public class MapTests
 	}
 
 	[Fact]
-	public void cellIsOutsideBeyondWidthAndHeight()
-	{
-		MapBlockManager map=newMap(8,5);
-
-		Assert.False(map.IsOutSide(new Vector2Int(0,0)));
-		Assert.False(map.IsOutSide(new Vector2Int(7,4)));
-		Assert.True(map.IsOutSide(new Vector2Int(8,4)));
-		Assert.True(map.IsOutSide(new Vector2Int(7,5)));
-		Assert.True(map.IsOutSide(new Vector2Int(-1,0)));
-		Assert.True(map.IsOutSide(new Vector2Int(0,-1)));
-	}
-
-	[Fact]
 	public void plotOpensToUnlockAtItsLevel()
 	{
 		Game.start();

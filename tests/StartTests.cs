@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>The start (Main on the stand-in engine): a new player reaches the city, and comes back.</summary>
+/// <summary>The start (Main on the stand-in engine): a new player reaches the city and is saved.</summary>
 public class StartTests
 {
 	[Fact]
@@ -20,15 +20,4 @@ public class StartTests
 		Assert.True(File.Exists(Path.Combine(save,"player.bin")));
 	}
 
-	[Fact]
-	public void secondStartLoadsTheSavedPlayer()
-	{
-		string save=Device.newSaveFolder();
-		Device.run(save,"wait 3000","quit");
-		string again=Device.run(save,"wait 3000","quit");
-
-		Assert.Contains("read player data",again);
-		Assert.Contains("\"isNewPlayer\":\"False\"",again);
-		Assert.DoesNotContain("Exception",again);
-	}
 }

@@ -3,7 +3,6 @@
 // its audio (records and prints what plays, keeps its switches in the save folder). GameC, TouchControl
 // and KeyboardControl are in the global namespace: their game files use them without a using.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using ShineEngine;
@@ -100,7 +99,7 @@ namespace ShineEngine
 		public static AudioControl audio;
 	}
 
-	/// <summary>Plays nothing: records what would play (the music now, every sound) and prints it. Its two
+	/// <summary>Plays nothing: records the music playing now and prints what would play. Its two
 	/// switches are the app's own settings, kept in the save folder (audio.txt) and read when it is made.</summary>
 	public class AudioControl
 	{
@@ -127,8 +126,6 @@ namespace ShineEngine
 
 		/// <summary>The music playing now (null for none).</summary>
 		public string music;
-		/// <summary>Every sound played, in order.</summary>
-		public List<string> sounds=new List<string>();
 
 		/// <summary>Music on: the last music asked for plays again; off: it stops.</summary>
 		public bool musicSwitch
@@ -166,7 +163,6 @@ namespace ShineEngine
 		{
 			if(!soundSwitch)
 				return;
-			sounds.Add(path);
 			Ctrl.log("[audio] sound",path);
 		}
 	}
