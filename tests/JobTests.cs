@@ -96,9 +96,13 @@ public class JobTests
 		string table=Path.Combine(work,"res","config","Growingtask.csv");
 		File.WriteAllLines(table,File.ReadAllLines(table).Take(2));
 
-		// claim it (open the task, claim), then tap the task button and its award where they were
-		string output=playIn(work,new[]{"tap 60 320","wait 1000","tap 190 320","wait 2000","tap 60 320","tap 190 320","wait 1000","tap 190 320","wait 1000","screen"});
+		// claim it (open the task, claim), place a water station as tasks.txt does, then tap the task
+		// button and its award where they were
+		string output=playIn(work,new[]{"tap 60 320","wait 1000","tap 190 320","wait 2000",
+			"tap 920 1800","wait 1000","tap 78 1600","wait 1000","drag 90 1730 561 1180 800","wait 500","tap 815 1288","wait 1000","tap 1005 1475","wait 1000",
+			"tap 60 320","tap 190 320","wait 1000","tap 190 320","wait 1000","screen"});
 		Assert.DoesNotContain("taskBtn",lastScreen(output));
+		Assert.Contains("waterTower/cityBuild",lastScreen(output));
 	}
 
 	[Fact]

@@ -106,7 +106,7 @@ public static class TaskSystemUtils
 
     public static bool isTaskFinsh()
     {
-        if (getCurNum() >= getTargetNum())
+        if (isTask() && getCurNum() >= getTargetNum())
         {
             return true;
         }
