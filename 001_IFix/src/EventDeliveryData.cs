@@ -8,8 +8,7 @@ public class EventDeliveryData : BaseSystemEvt
 	public int workshop;//生产的工坊
 	public bool IsCost;// 是否要消耗原材料
 	/// <summary>
-	/// Set by listeners; it is not reset between uses, so a reused instance starts with the
-	/// previous code.
+	/// Set by listeners; delivery resets it to zero before each dispatch.
 	/// </summary>
 	public int errcode;
 
@@ -20,6 +19,7 @@ public class EventDeliveryData : BaseSystemEvt
 		evt.factoryKey = key;
 		evt.workshop = workshop;
 		evt.IsCost = IsCost;
+		evt.errcode = 0;
 
 		// The callback gets the raw errcode value, not a success flag.
 		evt.dispatch(() => {
