@@ -21,8 +21,9 @@ public class EventItemSpeedupCompletedData:BaseSystemEvt
         var evt=create();
         evt.factoryKey=key;
         evt.workshop=workshop;
-        // errcode is never reset on reuse, so a handler that leaves it unset passes the previous
-        // dispatch's code to overCall.
+        evt.errcode=0;
+        // errcode starts at 0 on each dispatch, so a handler that leaves it unset passes 0 to
+        // overCall.
         evt.dispatch(()=>{
             // A null overCall is allowed and simply skipped.
             if(overCall!=null)
