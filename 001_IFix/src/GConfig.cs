@@ -22,7 +22,7 @@ public class GClientPlatformType
 
 	public const int Ios=4;
 
-	public static int size=4;
+	public static int size=5;
 }
 /// <summary>
 /// Ids run from off (101) to 130 but are not declared in numeric order, and 108 and 124 are unused.
