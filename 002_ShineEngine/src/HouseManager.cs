@@ -305,9 +305,8 @@ public class HouseManager:StructureManager
             // drawn.
             int r= new System.Random().Next(0, remainvalue);
             remainvalue = remainvalue - r;
-            // minvalue is reassigned here, so each item's value builds on the previous item's
-            // value. The values never decrease across the list.
-            int v=minvalue = minvalue + r;
+            // Each item's value is the shared floor plus its own draw.
+            int v = minvalue + r;
             // The last item also takes whatever remainvalue was not drawn.
             if(i==itemnum-1)
             {
