@@ -139,6 +139,7 @@ public class ItemFactoryBubbleLogic : ItemLogic
             if (data.workshop == workshop)
             {
                 data.icon.RemoveFromParent();
+                data.icon.Dispose();
                 bubbles.RemoveAt(i);
                 break;
             }
