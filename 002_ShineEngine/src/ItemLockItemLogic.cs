@@ -23,8 +23,8 @@ public class ItemLockItemLogic:ItemLogic
 	    model.capatityText.text=nownum.ToString()+"/"+data.num.ToString();
         model.loadIcon.asLoader.url=Utils.getItemTextureUrl(data.type);
 
-        // cost is the number of missing units, for example 10 - 3 = 7. It is fixed when the item
-        // is created, and the click handler reuses it.
+        // cost is the number of missing units, for example 10 - 3 = 7. The click handler
+        // recomputes it from the current bag.
         int cost=data.num-nownum;
         if(cost>0){
             model.buyBtn.displayObject.visible=true;
@@ -37,7 +37,8 @@ public class ItemLockItemLogic:ItemLogic
 	    model.buyBtn.onClick.Add(()=>{
             Utils.playsound(GameSound.commonButton);
 
-            int needCost=cost*Utils.getItemPrice(data.type);
+            SDItemData curdata=BagSystemUtils.getItemData(data.type);
+            int needCost=(data.num-(curdata!=null?curdata.num:0))*Utils.getItemPrice(data.type);
 
             if(CurrencySystemUtils.checkCurrency(CurrencySystemConfig.DIAMOND,needCost)){
                  List<SDItemData> datas=new List<SDItemData>();
@@ -63,7 +64,7 @@ public class ItemLockItemLogic:ItemLogic
 
     public override void onGetSysRegisters(SMap<int, Action<BaseSystemEvt>> eventBindMap)
     {
-        // Any item being added refreshes the owned count, but the buy button is not refreshed.
+        // Any item being added refreshes the owned count and the buy button.
         eventBindMap[EnumSysEvent.addItem]=refreshText;
     }
 
@@ -76,6 +77,11 @@ public class ItemLockItemLogic:ItemLogic
             nownum=bagdata.num;
         }
         model.capatityText.text=nownum.ToString()+"/"+slefData.num.ToString();
+        int missing=slefData.num-nownum;
+        model.buyBtn.displayObject.visible=missing>0;
+        if(missing>0){
+            model.buyBtn.costvalue.text=(missing*Utils.getItemPrice(slefData.type)).ToString();
+        }
     }
 
 	private ItemLockItem model {get{return ((ItemLockItem) _model);}}
