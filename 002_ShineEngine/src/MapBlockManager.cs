@@ -104,7 +104,7 @@ public class MapBlockManager : MonoBehaviour
                         // Only the first "minX,minY,maxX,maxY" rectangle of the plot is used here.
                         // For example, "10,20,30,40" gives a mesh scale of (2,1,2), a mesh offset
                         // of (10,-0.05,-10) and a texture tiling of (20,20).
-                        string[] posArr = GMapConfig.getG(blockId).coordinate1.Split(',');
+                        string[] posArr = GMapConfig.getG(blockId).coordinate1.Split(';')[0].Split(',');
                         List<int> posList = new List<int>();
 
                         for (int k = 0; k < posArr.Length; k++)
