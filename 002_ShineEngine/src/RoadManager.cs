@@ -260,7 +260,10 @@ public class RoadManager : StructureManager
         }
         if (mergePathNum > 0)
         {
-            removeTempRoadData(true);
+            for (int k = 0; k < mergePathNum; k++)
+            {
+                removeTempRoadData(true);
+            }
             path.RemoveRange(0, mergePathNum);
         }
 
@@ -316,7 +319,9 @@ public class RoadManager : StructureManager
 			mergePathNum++;
 		}
 		if (mergePathNum > 0) {
-			removeTempRoadData (false);
+			for (int k = 0; k < mergePathNum; k++) {
+				removeTempRoadData (false);
+			}
 			path.RemoveRange (0, mergePathNum); 
 		}
 
