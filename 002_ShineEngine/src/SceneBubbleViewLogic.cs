@@ -268,7 +268,7 @@ public class SceneBubbleViewLogic:BaseLogic
     private SceneUIItemBase addItemView(string itemName,GameObject target,float target_h,Vector2 offset = new Vector2())
     {
         GObject item = UIPackage.CreateObject("SceneBubbleView", itemName);
-        if (model != null || model.parent !=null)
+        if (model != null && model.parent !=null)
         {
             if (item != null)
             {
