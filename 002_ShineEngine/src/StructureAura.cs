@@ -148,7 +148,7 @@ public class StructureAura
     {
         checkBuff();
         // Power is rechecked after each add so the aura stops once it serves power targets.
-        if (checkPower())
+        if (_isopen && checkPower())
         {
             List<StructureModel> modellist = getStructureModelList();
             for (int i = 0; i < modellist.Count; i++)
