@@ -173,6 +173,10 @@ public class TopGuildePanelLogic:BaseLogic
 			}		
 
             model.guideTip.text = config.dialogText;
+			if (guideRole != null)
+			{
+				guideRole.Dispose();
+			}
 			guideRole = FairyGUI.UIPackage.CreateObject("Common", "ItemGuide");
 			ItemGuide guide = (ItemGuide)guideRole;
 			model.AddChild(guide);
