@@ -17,15 +17,16 @@ public class UIBuildButtonViewLogic : BaseLogic
   private int timer = 0;
   public static UIBuildButtonView selfModel;
   private UICityTypeLogic liveTypeListLogic;
+  private EventCallback0 stageTouchCallback;
 
   public override void onShow()
   {
     model.guideButton.visible = false;
-    // Static handle read by hidePanel, showPanel, getRoadBtn and UICityServerPanelLogic. It stays
-    // set after dispose, so showPanel will not call show() again once the menu has been shown.
+    // Static handle read by hidePanel, showPanel, getRoadBtn and UICityServerPanelLogic. It is
+    // cleared in doDispose, so showPanel opens a new view after the menu has been disposed.
     selfModel = model;
-    // These listener keys are released in doDispose. The onTouchBegin handler below is never
-    // removed, so each onShow adds one more.
+    // These listener keys are released in doDispose. The onTouchBegin handler below is also
+    // removed there.
     longEventKey = GTouchManager.touchMgr.addLongPressListener(GameManager.game.buildManager.longPress);
     clickEventKey = GTouchManager.touchMgr.addClickListener(GameManager.game.buildManager.clickBuild);
     initLiveIcon();
@@ -78,7 +79,7 @@ public class UIBuildButtonViewLogic : BaseLogic
         GuideSystemUtils.nextStep(null);
       }
     });
-    Stage.inst.onTouchBegin.Add(() =>
+    stageTouchCallback = () =>
     {
       if (Stage.isTouchOnUI)
       {
@@ -88,7 +89,8 @@ public class UIBuildButtonViewLogic : BaseLogic
       {
         model.showLiveIcon.selectedIndex = 0;
       }
-    });
+    };
+    Stage.inst.onTouchBegin.Add(stageTouchCallback);
     // Picks which button the current guide step highlights. Only one of these step ids can match
     // at a time.
     if (GuideSystemUtils.getCurGuideStep() == "2_1")
@@ -223,6 +225,15 @@ public class UIBuildButtonViewLogic : BaseLogic
   }
   public override void doDispose()
   {
+    if (stageTouchCallback != null)
+    {
+      Stage.inst.onTouchBegin.Remove(stageTouchCallback);
+      stageTouchCallback = null;
+    }
+    if (selfModel != null && selfModel == model)
+    {
+      selfModel = null;
+    }
     base.doDispose();
     GTouchManager.touchMgr.removeListener(longEventKey);
     GTouchManager.touchMgr.removeListener(clickEventKey);

@@ -17,6 +17,11 @@ namespace FairyGUI
 			callbacks.Add(callback);
 		}
 
+		public void Remove(EventCallback0 callback)
+		{
+			callbacks.Remove(callback);
+		}
+
 		internal void add(EventCallback1 callback)
 		{
 			callbacks.Add(callback);
