@@ -176,6 +176,7 @@ public class UICityServerPanelLogic : BaseLogic
   public override void doDispose()
   {
     // Cleanup here runs however the panel closes, not only through the close button.
+    STouchControl.touchOneFunc -= hideInfoPanel;
     UIServerInfoViewLogic.dispose();
     base.doDispose();
     cityPanel = null;
