@@ -97,7 +97,7 @@ public class UIFactoryPanelLogic:BaseLogic
 
         SceneBubbleViewLogic.setModelVisiable(false);
 
-        // This handler is added on each show, and doDispose does not remove it.
+        // This handler is added on each show, and doDispose removes it.
         STouchControl.touchOneFunc += this.hideInfoPanel;
     }
 
@@ -135,6 +135,7 @@ public class UIFactoryPanelLogic:BaseLogic
     public override void doDispose()
     {
         base.doDispose();
+        STouchControl.touchOneFunc -= this.hideInfoPanel;
         // The static reference is cleared so other code does not reach a disposed model.
         factroyPanel = null;
         Building.RevertRenderer();
