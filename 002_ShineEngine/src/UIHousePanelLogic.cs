@@ -129,6 +129,7 @@ public class UIHousePanelLogic:BaseLogic
     public override void doDispose()
     {
         base.doDispose();
+        STouchControl.touchOneFunc -= this.hideInfoPanel;
         housePanel = null;
         Building.RevertRenderer();
         SceneBubbleViewLogic.setModelVisiable(true);
