@@ -88,12 +88,6 @@ public class UIRawFactroyLogic : BaseLogic
             ItemRawBtn itemTemp = (ItemRawBtn)model.itemBtnList.AddItemFromPool();
             itemTemp.logic.onInit("",0,null);
         }
-
-        for(int k = 5 - outputDic.Count;k < 5 ;k++ )
-        {
-            ItemRawBtn itemTemp = (ItemRawBtn)model.itemBtnList.AddItemFromPool();
-            itemTemp.logic.onInit("",0,null);
-        }
     }
 
     private void listenHandler()
