@@ -32,8 +32,8 @@ public class UITaskViewLogic : BaseLogic
 
         GTaskbubbleConfig config = GTaskbubbleConfig.getG(showData.taskid);
         model.tex_describe.text = config.describe;
-        // Reward is read as "id,amount"; with only one field the index throws.
-        model.tex_gold.text = config.reward.Split(',')[1] ?? "";
+        // The first ";"-separated reward entry is read as "id,amount"; with only one field the index throws.
+        model.tex_gold.text = config.reward.Split(';')[0].Split(',')[1] ?? "";
 
         // Targets are ";"-separated "id,count" pairs, e.g. "1001,5;1002,3" gives two rows; entries
         // with fewer than two fields are skipped.
