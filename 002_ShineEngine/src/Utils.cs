@@ -424,11 +424,11 @@ class Utils
 			Tween.normal.kill(start);
         }
     }
+    private static readonly System.Random randomGen = new System.Random();
     public static int getRandom(int min, int max)
     {
-        // A new System.Random is created on every call. max is exclusive.
-        System.Random rm = new System.Random();
-        return rm.Next(min, max);
+        // One shared System.Random is used for all calls. max is exclusive.
+        return randomGen.Next(min, max);
     }
 
     public static bool checkInRange(UnityEngine.Vector2 rangeStart, UnityEngine.Vector2 rangeEnd, UnityEngine.Vector2 checkPoint)
