@@ -181,13 +181,19 @@ public class FactorySystem : BaseSystem<SDLevelData>
     /** 生产完成加速 */
     public void handleItemSpeedupCompleted(BaseSystemEvt evt)
     {
-        // errcode 1 no factory, 2 workshop not unlocked, 3 not enough diamonds, 0 done.
+        // errcode 1 no factory, 2 workshop not unlocked or idle, 3 not enough diamonds, 0 done.
         EventItemSpeedupCompletedData _event = (EventItemSpeedupCompletedData)evt;
         if (getFactorydata().Factorys.ContainsKey(_event.factoryKey))
         {
             SDFactoryWorkshopData _factoryWorkshopData = getFactorydata().Factorys[_event.factoryKey];
             if (_event.workshop < _factoryWorkshopData.workshops.Count)
             {
+                if (_factoryWorkshopData.workshops[_event.workshop].type == -1)
+                {
+                    _event.errcode = 2;
+                    Ctrl.log("handleItemSpeedupCompleted", "车间未生产");
+                    return;
+                }
                 // Cost comes from the remaining countdown, so it must be read before time is reset
                 // below.
                 int needdiamost = FactorySystemUtils.getFinishDiamond(_event.factoryKey, _event.workshop);
@@ -233,12 +239,13 @@ public class FactorySystem : BaseSystem<SDLevelData>
     /** 交货 */
     public void handleDelivery(BaseSystemEvt evt)
     {
-        // errcode 1 no factory, 2 workshop not unlocked, 3 bag full, 0 delivered.
+        // errcode 1 no factory, 2 workshop not unlocked or not finished, 3 bag full, 0 delivered.
         EventDeliveryData _event = (EventDeliveryData)evt;
         if (getFactorydata().Factorys.ContainsKey(_event.factoryKey))
         {
             SDFactoryWorkshopData _factoryWorkshopData = getFactorydata().Factorys[_event.factoryKey];
-            if (_event.workshop < _factoryWorkshopData.workshops.Count)
+            if (_event.workshop < _factoryWorkshopData.workshops.Count &&
+                FactorySystemUtils.getWorkShopState(_event.factoryKey, _event.workshop) == 4)
             {
                 SDFactoryItemData _factoryItemData = _factoryWorkshopData.workshops[_event.workshop];
                 int itemType = Convert.ToInt32(GFactoryoutputConfig.getG(_factoryItemData.type).itemid);
