@@ -218,6 +218,10 @@ namespace ShineEngine
                     {
                         // An equal type and subtype replaces the old entry at the same place, so
                         // each pair appears once.
+                        if (item != bubble)
+                        {
+                            item.removeAllRemoveListener();
+                        }
                         list.RemoveAt(i);
                         break;
                     }
