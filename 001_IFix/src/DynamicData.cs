@@ -302,6 +302,7 @@ public class EventUnLockFactoryWorkshopData:BaseSystemEvt
 	{
 		var evt=EventUnLockFactoryWorkshopData.create();
 		evt.factoryKey=key;
+		evt.errcode=0;
 		// errcode is read in the completion callback, after handlers had a chance to set it;
 		// overCall is optional and skipped when null.
 		evt.dispatch(()=>

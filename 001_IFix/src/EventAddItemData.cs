@@ -30,6 +30,7 @@ public class EventAddItemData : BaseSystemEvt
 		data.itemnum = num;
 		// A cost operation skips the capacity check; otherwise capacity is checked.
 		data.isCapacity = !IsCost;
+		data.errcode = 0;
 		// The result is read in the dispatch callback, after listeners have had a chance to set
 		// errcode.
 		data.dispatch(()=>{
@@ -51,6 +52,7 @@ public class EventAddItemData : BaseSystemEvt
 		data.itemnum = num;
 		// Always skips the capacity check, whatever the item type or amount.
 		data.isCapacity = false;
+		data.errcode = 0;
 		data.dispatch(()=>{
 			if (data.errcode==0)
 			{

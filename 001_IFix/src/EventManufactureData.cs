@@ -21,8 +21,8 @@ public class EventManufactureData:BaseSystemEvt
         evt.factoryKey=key;
         evt.workshop=workshop;
         evt.type=type;
-        // overCall gets type and errcode after dispatch; errcode is not reset between uses, so
-        // handlers should set it.
+        evt.errcode=0;
+        // overCall gets type and errcode after dispatch.
         evt.dispatch(()=>{
             if(overCall!=null)
             {
