@@ -132,9 +132,8 @@ public class HouseManager:StructureManager
 
     public  double NextDouble(double minValue, double maxValue, int decimalPlace)
     {
-        // The result is rounded to decimalPlace digits by going through a string and back. A new
-        // Random is created on every call, so calls made close together may give the same value.
-        return Convert.ToDouble((new System.Random().NextDouble() * (maxValue - minValue) + minValue).ToString("f" + decimalPlace.ToString()));
+        // The result is rounded to decimalPlace digits by going through a string and back.
+        return Convert.ToDouble((Utils.randomGen.NextDouble() * (maxValue - minValue) + minValue).ToString("f" + decimalPlace.ToString()));
     }
     public int getGroundBuildNumber() {
         int n = 0;
@@ -177,7 +176,7 @@ public class HouseManager:StructureManager
         // The next id is picked at random from all entries at the next stage level. A lv 0 house
         // starts from stage 1 of BUILD_HOUSE.
         List<GBuildingupConfig> all = GBuildingupConfigEx.typeBuildupDict[type][level + 1];
-        int rdm = new System.Random().Next(0, all.Count);
+        int rdm = Utils.getRandom(0, all.Count);
         return all[rdm].id;
     }
     public void upgradeHouse(string modelKey, int upgradeId)
@@ -259,7 +258,7 @@ public class HouseManager:StructureManager
         List<StructureModel> olist = getShowBubbleBuild(modelKey);//待升级集合
         if (olist.Count > 0)
         {
-            int rdm = new System.Random().Next(0, olist.Count);//随机一个住房
+            int rdm = Utils.getRandom(0, olist.Count);//随机一个住房
             StructureModel model = olist[rdm];
 
             createBubble(model);
@@ -303,7 +302,7 @@ public class HouseManager:StructureManager
         {
             // Random.Next(0, 0) returns 0, so once remainvalue reaches zero no further share is
             // drawn.
-            int r= new System.Random().Next(0, remainvalue);
+            int r= Utils.getRandom(0, remainvalue);
             remainvalue = remainvalue - r;
             // Each item's value is the shared floor plus its own draw.
             int v = minvalue + r;
@@ -327,7 +326,7 @@ public class HouseManager:StructureManager
                 // Each pick is removed from unlockitem, so no item type repeats. There must be at
                 // least itemnum unlocked types; otherwise Next(0, 0) gives index 0 on an empty
                 // list and throws.
-                int randomindex = new System.Random().Next(0, unlockitem.Count);
+                int randomindex = Utils.getRandom(0, unlockitem.Count);
                 int typeorderid = unlockitem[randomindex];
                 unlockitem.RemoveAt(randomindex);
 

@@ -272,9 +272,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
     //获取指定范围内的随机小数
     public double NextDouble(double minValue, double maxValue, int decimalPlace)
     {
-        // A new unseeded Random is made on every call, so calls made close together may draw the
-        // same values.
-        System.Random rd = new System.Random();
+        System.Random rd = Utils.randomGen;
         return Convert.ToDouble((rd.NextDouble() * (maxValue - minValue) + minValue).ToString("f" + decimalPlace.ToString()));
     }
     //获得该住宅的升级次数
@@ -302,7 +300,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
         int nowType = 0;  //这是当前等级
         int nowBuildType = 1; //这是当前升级类型   
         List<GBuildingupConfig> listRandomType = GBuildingupConfigEx.typeBuildupDict[nowBuildType][nowType + 1];
-        int randItem = new System.Random().Next(0, listRandomType.Count);
+        int randItem = Utils.getRandom(0, listRandomType.Count);
         return listRandomType[randItem].id;
     }
     /// <summary>
@@ -326,7 +324,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
             {
                 // Next's upper bound is exclusive, so a draw never takes the whole remaining
                 // value; once it falls below 1, each remaining item gets 1.
-                int randNum = new System.Random().Next(0, upgradeValue - 1);
+                int randNum = Utils.getRandom(0, upgradeValue - 1);
                 if (randNum < 1)
                 {
                     randNum = 1;
@@ -341,7 +339,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
         for (int i = 0; i < arryNum.Count; i++)
         {
             //从list中取出一个id
-            int index = new System.Random().Next(0, unlockItems.Count);
+            int index = Utils.getRandom(0, unlockItems.Count);
             int id = unlockItems[index];
             // Ids are removed once picked so no item repeats; there must be at least as many
             // unlocked items as reward slots.

@@ -88,7 +88,7 @@ public class ItemServerBubbleLogic : ItemLogic
             {
                 //发奖
                 var rewardArr = GTipsbubbleConfig.getG(bubbleId).reward.Split(',');
-                var index = new System.Random().Next(0, rewardArr.Length);
+                var index = Utils.getRandom(0, rewardArr.Length);
                 BagSystemUtils.rewardItems(int.Parse(rewardArr[index]), 1);
 
                 this.model.Dispose();

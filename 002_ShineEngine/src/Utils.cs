@@ -424,7 +424,7 @@ class Utils
 			Tween.normal.kill(start);
         }
     }
-    private static readonly System.Random randomGen = new System.Random();
+    public static readonly System.Random randomGen = new System.Random();
     public static int getRandom(int min, int max)
     {
         // One shared System.Random is used for all calls. max is exclusive.

@@ -118,7 +118,7 @@ public class HouseSystem:BaseSystem<SDLevelData>
 						// below and nothing is sent.
 						this.gethousedata().serveNum = this.gethousedata().serveNum + 1;
 						List<string> buildDicKeyList = new List<string>(buildDic.Keys);
-						System.Random random = new System.Random();
+						System.Random random = Utils.randomGen;
 						string buildRandomKey = buildDicKeyList[random.Next(buildDicKeyList.Count)];
 						
 						List<int> bubbleCList = new List<int>();
@@ -135,7 +135,7 @@ public class HouseSystem:BaseSystem<SDLevelData>
 							}
 						}
 						
-						System.Random random2 = new System.Random();
+						System.Random random2 = Utils.randomGen;
 						
 						if(bubbleCList.Count>0)
 						{
@@ -203,7 +203,7 @@ public class HouseSystem:BaseSystem<SDLevelData>
 						// interval stamp above.
 						this.gethousedata().taskNum = this.gethousedata().taskNum + 1;
 						List<string> buildDicKeyList = new List<string>(buildDic.Keys);
-						System.Random random = new System.Random();
+						System.Random random = Utils.randomGen;
 						string buildRandomKey = buildDicKeyList[random.Next(buildDicKeyList.Count)];
 
 						HouseSystemUtils.addTaskData(new SDHouseTaskData{
