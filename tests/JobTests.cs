@@ -33,11 +33,24 @@ public class JobTests
 	[Fact]
 	public void guideEndsAndServicesServeTheHousesAlongTheRoad()
 	{
-		string screen=lastScreen(play("services"));
+		string output=play("services");
+		string screen=lastScreen(output);
 
 		Assert.Contains("powerTower/cityBuild",screen);
 		Assert.Contains("waterTower/cityBuild",screen);
 		Assert.DoesNotContain("ItemServerBubble",screen);
+		// two dialog steps in a row (4_1, 4_2) show one guide character
+		Assert.Single(Regex.Matches(output.Split("[screen]")[1],"ItemGuide ItemGuide"));
+	}
+
+	[Fact]
+	public void roadEndDraggedBackOverSeveralTilesShortensTheRoad()
+	{
+		string screen=lastScreen(play("road"));
+
+		// ends at x=1, 9, 13 and 15; straight pieces at x=2..8 and 14
+		Assert.Matches(@"Road/0\(Clone\) .*\(4 of them\)",screen);
+		Assert.Matches(@"Road/1\(Clone\) .*\(8 of them\)",screen);
 	}
 
 	[Fact]
