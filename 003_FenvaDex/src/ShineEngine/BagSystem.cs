@@ -218,7 +218,7 @@ namespace ShineEngine
 
 
             // When IsCost is true the whole batch is added without the space check; each item is
-            // still sent with isCapacity set to IsCost.
+            // sent with IsCost too, so addItem skips its capacity check.
             if (num <= remainNum || IsCost)//判断格子。expend为花费物品时扣除体力要
             {
 
