@@ -15,9 +15,9 @@ public class EventLevelupBuildData:BaseSystemEvt
     }
 
     /// <summary>
-    /// Despite the name it never dispatches; the caller must dispatch the returned event.
+    /// The caller dispatches the returned event.
     /// </summary>
-    public static EventLevelupBuildData createAndDispatch(string buildKey,int lv)
+    public static EventLevelupBuildData create(string buildKey,int lv)
     {
         var h=create();
         h.key=buildKey;

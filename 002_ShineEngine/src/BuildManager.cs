@@ -343,7 +343,7 @@ public class BuildManager : MonoBehaviour
 
     public void upgradeBuild(string modelKey, int lv)
     {
-        EventLevelupBuildData evt = EventLevelupBuildData.createAndDispatch(modelKey, lv);
+        EventLevelupBuildData evt = EventLevelupBuildData.create(modelKey, lv);
         evt.dispatch(() => { handleLevelupBuild(evt); });
     }
 
