@@ -272,8 +272,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
     //获取指定范围内的随机小数
     public double NextDouble(double minValue, double maxValue, int decimalPlace)
     {
-        System.Random rd = Utils.randomGen;
-        return Convert.ToDouble((rd.NextDouble() * (maxValue - minValue) + minValue).ToString("f" + decimalPlace.ToString()));
+        return Convert.ToDouble((Utils.randomGen.NextDouble() * (maxValue - minValue) + minValue).ToString("f" + decimalPlace.ToString()));
     }
     //获得该住宅的升级次数
     public int getHouseUpgradeTimes(string modelKey)

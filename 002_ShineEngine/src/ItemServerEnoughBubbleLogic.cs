@@ -80,17 +80,15 @@ public class ItemServerEnoughBubbleLogic:ItemLogic
         }
 
         model.serverTip.onClick.Add(()=>{
-            System.Random ran = Utils.randomGen;
-            // Next(0,100) yields 0..99, and the roll wins when it is less than or equal to the
+            // getRandom(0,100) yields 0..99, and the roll wins when it is less than or equal to the
             // constant. For example, a value of 30 gives 31 winning rolls in 100, and any value of
             // 99 or more always wins.
-            if (ran.Next(0,100) <= int.Parse(GConstantConfig.getG("serviceaward").value))
+            if (Utils.getRandom(0,100) <= int.Parse(GConstantConfig.getG("serviceaward").value))
             {
                 string[] rewards = GTipsbubbleConfig.getG(bubbleId).reward.Split(',');
-                System.Random rewardRan = Utils.randomGen;
-                // The upper bound of Next is exclusive, so any entry from 0 to Length-1 can be
+                // The upper bound of getRandom is exclusive, so any entry from 0 to Length-1 can be
                 // picked.
-                int rewardIndex =rewardRan.Next(0,rewards.Length);
+                int rewardIndex =Utils.getRandom(0,rewards.Length);
                 int itemid = int.Parse(rewards[rewardIndex]);
                 BagSystemUtils.rewardItems(itemid);
                 string rewardid = GRewardConfig.getG(itemid).reward;

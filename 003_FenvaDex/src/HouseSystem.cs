@@ -118,8 +118,7 @@ public class HouseSystem:BaseSystem<SDLevelData>
 						// below and nothing is sent.
 						this.gethousedata().serveNum = this.gethousedata().serveNum + 1;
 						List<string> buildDicKeyList = new List<string>(buildDic.Keys);
-						System.Random random = Utils.randomGen;
-						string buildRandomKey = buildDicKeyList[random.Next(buildDicKeyList.Count)];
+						string buildRandomKey = buildDicKeyList[Utils.getRandom(0, buildDicKeyList.Count)];
 						
 						List<int> bubbleCList = new List<int>();
 						//需要开启的号召
@@ -135,11 +134,9 @@ public class HouseSystem:BaseSystem<SDLevelData>
 							}
 						}
 						
-						System.Random random2 = Utils.randomGen;
-						
 						if(bubbleCList.Count>0)
 						{
-							int buildRandomtype = bubbleCList[ random2.Next(bubbleCList.Count) ];
+							int buildRandomtype = bubbleCList[ Utils.getRandom(0, bubbleCList.Count) ];
 							int bubbleId=GHaloConfig.getG(buildRandomtype).yeshalo;
 							
 							// Goes through the add event; handleAddHouseServeData replaces any
@@ -203,8 +200,7 @@ public class HouseSystem:BaseSystem<SDLevelData>
 						// interval stamp above.
 						this.gethousedata().taskNum = this.gethousedata().taskNum + 1;
 						List<string> buildDicKeyList = new List<string>(buildDic.Keys);
-						System.Random random = Utils.randomGen;
-						string buildRandomKey = buildDicKeyList[random.Next(buildDicKeyList.Count)];
+						string buildRandomKey = buildDicKeyList[Utils.getRandom(0, buildDicKeyList.Count)];
 
 						HouseSystemUtils.addTaskData(new SDHouseTaskData{
 						                             	key = buildRandomKey,
