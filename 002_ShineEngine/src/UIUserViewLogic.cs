@@ -394,7 +394,7 @@ public class UIUserViewLogic:BaseLogic
 
     public override void onGetSysRegisters(SMap<int, Action<BaseSystemEvt>> eventBindMap)
     {
-        eventBindMap[EnumSysEvent.AddCurrency] = handleAddGold;
+        eventBindMap[EnumSysEvent.AddCurrency] = handleAddCurrency;
         eventBindMap[EnumSysEvent.setBagCapacity] = refreshBagText;
         eventBindMap[EnumSysEvent.addItem] = refreshBagText;
         eventBindMap[EnumSysEvent.RemoveItems] = refreshBagText;
@@ -454,7 +454,7 @@ public class UIUserViewLogic:BaseLogic
         initTaskView();
     }
 
-    public void handleAddGold(BaseSystemEvt evt)
+    public void handleAddCurrency(BaseSystemEvt evt)
     {
         EventAddCurrencyData data = (EventAddCurrencyData)evt;
         // Other currency types leave the HUD unchanged.

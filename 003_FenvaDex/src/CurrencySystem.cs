@@ -25,10 +25,10 @@ public class CurrencySystem : BaseSystem<SDCurrencyData>
     public override void onGetSysRegisters(SMap<int, Action<BaseSystemEvt>> eventBindMap)
     {
         // One handler serves both currencies; the event's type picks gold or diamond.
-        eventBindMap[EnumSysEvent.AddCurrency] = handleAddGold;
+        eventBindMap[EnumSysEvent.AddCurrency] = handleAddCurrency;
     }
 
-    public void handleAddGold(BaseSystemEvt evt)
+    public void handleAddCurrency(BaseSystemEvt evt)
     {
         Ctrl.print("================================");
 
