@@ -37,12 +37,12 @@ public class CurrencySystem : BaseSystem<SDCurrencyData>
         // num spends, so callers must check the balance first.
         switch (_event.type)
         {
-            case 1:
+            case CurrencySystemUtils.CURRENCY_TYPE_GOLD:
                 {
                     saveData.gold += _event.num;
                 }
                 break;
-            case 2:
+            case CurrencySystemUtils.CURRENCY_TYPE_DIAMOND:
                 {
                     saveData.diamond += _event.num;
                 }
@@ -61,8 +61,8 @@ public static class CurrencySystemUtils
     {
         switch (type)
         {
-            case 1: return GPlayer.data.currency.gold;
-            case 2: return GPlayer.data.currency.diamond;
+            case CURRENCY_TYPE_GOLD: return GPlayer.data.currency.gold;
+            case CURRENCY_TYPE_DIAMOND: return GPlayer.data.currency.diamond;
         }
         return 0;
     }

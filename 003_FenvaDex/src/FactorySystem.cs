@@ -197,9 +197,9 @@ public class FactorySystem : BaseSystem<SDLevelData>
                 // Cost comes from the remaining countdown, so it must be read before time is reset
                 // below.
                 int needdiamost = FactorySystemUtils.getFinishDiamond(_event.factoryKey, _event.workshop);
-                if (CurrencySystemUtils.checkCurrency(2, needdiamost))
+                if (CurrencySystemUtils.checkCurrency(CurrencySystemUtils.CURRENCY_TYPE_DIAMOND, needdiamost))
                 {
-                    EventAddCurrencyData.addCurrency(2, -needdiamost);
+                    EventAddCurrencyData.addCurrency(CurrencySystemUtils.CURRENCY_TYPE_DIAMOND, -needdiamost);
                     for (var i = Factroyworkings.Count - 1; i >= 0; --i)
                     {
                         var factroyworking = Factroyworkings[i];
@@ -245,7 +245,7 @@ public class FactorySystem : BaseSystem<SDLevelData>
         {
             SDFactoryWorkshopData _factoryWorkshopData = getFactorydata().Factorys[_event.factoryKey];
             if (_event.workshop < _factoryWorkshopData.workshops.Count &&
-                FactorySystemUtils.getWorkShopState(_event.factoryKey, _event.workshop) == 4)
+                FactorySystemUtils.getWorkShopState(_event.factoryKey, _event.workshop) == FactoryStateType.noWork)
             {
                 SDFactoryItemData _factoryItemData = _factoryWorkshopData.workshops[_event.workshop];
                 int itemType = Convert.ToInt32(GFactoryoutputConfig.getG(_factoryItemData.type).itemid);

@@ -40,7 +40,7 @@ public static class HouseSystemUtils
 		{
 			SDBuildData value = kv.Value;
 			
-			if (value.type  == 1) {
+			if (value.type  == EnumBuildType.House) {
 				// Houses with level 0 are bare plots and are left out.
 				if(value.lv!=0)pop += getBuffPopulation(value);
 			}
@@ -364,17 +364,15 @@ public static class HouseSystemUtils
 	/// </summary>
 	public static bool checkHouseNormal(SDBuildData data)
 	{
-		if (data.type != 1) //不是房屋
+		if (data.type != EnumBuildType.House) //不是房屋
 		{
 			return false;
 		}
-		bool isFire= data.isFire;
-		if (isFire==true) //如果建筑着火
+		if (data.isFire) //如果建筑着火
 		{
 			return false;
 		}
-		int lv=data.lv;
-		if (lv <= 0) //如果没有解锁
+		if (data.lv <= 0) //如果没有解锁
 		{
 			return false;
 		}

@@ -67,8 +67,8 @@ namespace ShineEngine
             //货币走另外一个逻辑
             switch (data.itemtype)
             {
-                case 1://金币
-                case 2://钻石
+                case CurrencySystemUtils.CURRENCY_TYPE_GOLD://金币
+                case CurrencySystemUtils.CURRENCY_TYPE_DIAMOND://钻石
                     EventAddCurrencyData.addCurrency(data.itemtype, data.itemnum);
                     return;
 
@@ -113,8 +113,8 @@ namespace ShineEngine
                 switch (itemdata.type)
                 {
                     // Currency removal is an add with a negated amount.
-                    case 1:
-                    case 2:
+                    case CurrencySystemUtils.CURRENCY_TYPE_GOLD:
+                    case CurrencySystemUtils.CURRENCY_TYPE_DIAMOND:
                         EventAddCurrencyData.addCurrency(itemdata.type, -itemdata.num);
                         break;
                     default:
@@ -208,7 +208,7 @@ namespace ShineEngine
             {
                 
                 // Currency takes no bag space, so it is left out of the space check.
-                if (itmes[i].type != 1 && itmes[i].type != 2)//除了货币
+                if (itmes[i].type != CurrencySystemUtils.CURRENCY_TYPE_GOLD && itmes[i].type != CurrencySystemUtils.CURRENCY_TYPE_DIAMOND)//除了货币
                 {
                     num = num + itmes[i].num;
                 }
