@@ -204,27 +204,27 @@ public partial class MapSystem : BaseSystem<SDLevelData>
 
 	public void handleLevelupBuild(BaseSystemEvt evt)
 	{
-		var moveevt = (EventLevelupBuildData)evt;
+		var levelupevt = (EventLevelupBuildData)evt;
 		var alls = MapSystemUtils.getBuilds();
 		// The level is set to num, not increased by it; num is then read back from the stored
 		// record.
-		alls[moveevt.key].lv = moveevt.num;
-		moveevt.num = alls[moveevt.key].lv;
+		alls[levelupevt.key].lv = levelupevt.num;
+		levelupevt.num = alls[levelupevt.key].lv;
 		UserSystemUtils.setTargetHappinessDegree();
-		OhayooSdkLogSystemUtils.setHouseUpLevel(alls[moveevt.key].lv);
+		OhayooSdkLogSystemUtils.setHouseUpLevel(alls[levelupevt.key].lv);
 	}
 
 	public void handleFireBuild(BaseSystemEvt evt)
 	{
-		var moveevt = (EventFireBuildData)evt;
+		var fireevt = (EventFireBuildData)evt;
 		var alls = MapSystemUtils.getBuilds();
 		// An unknown key is ignored here, unlike remove, move and level-up.
-		if (alls.ContainsKey(moveevt.key))
+		if (alls.ContainsKey(fireevt.key))
 		{
-			alls[moveevt.key].isFire = moveevt.isFire;
+			alls[fireevt.key].isFire = fireevt.isFire;
 		}
 
-		Ctrl.log("设置着火", moveevt.isFire);
+		Ctrl.log("设置着火", fireevt.isFire);
 	}
 }
 
@@ -495,10 +495,10 @@ public static class MapSystemUtils
 
 	public static void fireBuild(string modelKey, bool isfire, Action overCall = null)
 	{
-		EventFireBuildData createevt = EventFireBuildData.create();
-		createevt.key = modelKey;
-		createevt.isFire = isfire;
-		createevt.dispatch(overCall);
+		EventFireBuildData fireevt = EventFireBuildData.create();
+		fireevt.key = modelKey;
+		fireevt.isFire = isfire;
+		fireevt.dispatch(overCall);
 	}
 
 	/// <summary>
@@ -507,7 +507,7 @@ public static class MapSystemUtils
 	/// </summary>
 	public static void initArea(ref SDBuildData data)
 	{
-		if (data.type == 3)
+		if (data.type == EnumBuildType.CityServer)
 		{
 			GServicebuildingConfig gconf = GServicebuildingConfig.getG(data.subtype);
 			int servertype = gconf.areatype;
@@ -517,10 +517,10 @@ public static class MapSystemUtils
 			{
 				// Pollution aura is stored under key 10, so a service type of 10 would overwrite
 				// it.
-				int klevelupececode = 10;
-				SDAuraData sdauraData = createAura_3(data.id, klevelupececode, Convert.ToInt32(pollution[0]), Convert.ToInt32(pollution[1]));
-				removeAure(ref data.auramgr.aurasList, klevelupececode);
-				data.auramgr.aurasList[klevelupececode] = sdauraData;
+				int pollutionKey = 10;
+				SDAuraData sdauraData = createPollutionAura(data.id, pollutionKey, Convert.ToInt32(pollution[0]), Convert.ToInt32(pollution[1]));
+				removeAure(ref data.auramgr.aurasList, pollutionKey);
+				data.auramgr.aurasList[pollutionKey] = sdauraData;
 			}
 
 			// Area type 1 uses volume as a single power value; type 2 parses volume as "w,h";
@@ -529,7 +529,7 @@ public static class MapSystemUtils
 			{
 				int type = gconf.servicetype;
 				string volume = gconf.volume;
-				SDAuraData xz = createAura_1(data.id, type, Convert.ToInt32(volume));
+				SDAuraData xz = createPowerAura(data.id, type, Convert.ToInt32(volume));
 				removeAure(ref data.auramgr.aurasList, type);
 				data.auramgr.aurasList[type] = xz;
 
@@ -538,7 +538,7 @@ public static class MapSystemUtils
 			{
 				int type = gconf.servicetype;
 				string[] gw = gconf.volume.Split(new char[] { ',' });
-				SDAuraData xz = createAura_2(data.id, type, Convert.ToInt32(gw[0]), Convert.ToInt32(gw[1]));
+				SDAuraData xz = createRangeAura(data.id, type, Convert.ToInt32(gw[0]), Convert.ToInt32(gw[1]));
 
 				removeAure(ref data.auramgr.aurasList, type);
 				data.auramgr.aurasList[type] = xz;
@@ -558,7 +558,7 @@ public static class MapSystemUtils
 	/// <summary>
 	/// Power-based aura: does not stack and needs a road connection.
 	/// </summary>
-	private static SDAuraData createAura_1(string key, int serverType, int power)
+	private static SDAuraData createPowerAura(string key, int serverType, int power)
 	{
 		SDAuraData xz = new SDAuraData();
 		{
@@ -574,7 +574,7 @@ public static class MapSystemUtils
 	/// <summary>
 	/// Rectangle aura that stacks and needs a road connection.
 	/// </summary>
-	private static SDAuraData createAura_2(string key, int serverType, int w, int h)
+	private static SDAuraData createRangeAura(string key, int serverType, int w, int h)
 	{
 		SDAuraData xz = new SDAuraData();
 		{
@@ -591,7 +591,7 @@ public static class MapSystemUtils
 	/// <summary>
 	/// Rectangle aura that stacks and needs no road; used for pollution.
 	/// </summary>
-	private static SDAuraData createAura_3(string key, int serverType, int w, int h)
+	private static SDAuraData createPollutionAura(string key, int serverType, int w, int h)
 	{
 		SDAuraData xz = new SDAuraData();
 		{

@@ -47,7 +47,7 @@ public static class TaskSystemUtils
     }
 
     /// <summary>
-    /// The target string is "buildId,key,minLevel,targetCount"; for example "1,2,3,5" counts type-1
+    /// The target string is "buildType,key,minLevel,targetCount"; for example "1,2,3,5" counts type-1
     /// buildings at level 3 or higher, and the goal is 5.
     /// </summary>
     public static void _initcurnum()
@@ -61,17 +61,17 @@ public static class TaskSystemUtils
 
         var tempArray = GGrowingtaskConfig.getG(getCurTaskId()).target.Split(',');
 
-        var buildId = int.Parse(tempArray[0]);
-        var buildNum8 = int.Parse(tempArray[1]);
+        var buildType = int.Parse(tempArray[0]);
+        var buildSubtype = int.Parse(tempArray[1]);
         var buildlevel =int.Parse(tempArray[2]);
 
 
 
         _curNum = 0;
         // Only type 1 filters by level; other types count every match whatever its level.
-        if (buildId == 1)
+        if (buildType == EnumBuildType.House)
         {
-            foreach (var VARIABLE in MapSystemUtils.getBuilds(buildId, buildNum8))
+            foreach (var VARIABLE in MapSystemUtils.getBuilds(buildType, buildSubtype))
             {
                 // Level 0 is skipped before the config lookup, which is keyed by level.
                 if (VARIABLE.Value.lv > 0)
@@ -85,7 +85,7 @@ public static class TaskSystemUtils
         }
         else
         {
-            _curNum = MapSystemUtils.getBuilds(buildId, buildNum8).Count;
+            _curNum = MapSystemUtils.getBuilds(buildType, buildSubtype).Count;
         }
 
     }

@@ -112,28 +112,28 @@ public static class UserSystemUtils
     private static int figureHappinessDegree()
 	{
         int points=0;
-        int houseCount = 0;
+        int peopleCount = 0;
         var dict = MapSystemUtils.getBuilds();
         foreach (var item in dict)
         {
             var vo=item.Value;
-            if (vo.type == 1 &&item.Value.lv>0)
+            if (vo.type == EnumBuildType.House &&item.Value.lv>0)
             {
                 //赞同度
-                float rebeatType = HouseSystemUtils.getHoserHappiness(vo);
+                float happiness = HouseSystemUtils.getHoserHappiness(vo);
 
-                int rebeatValue = HouseSystemUtils.getPopulation(vo);
-                houseCount+= rebeatValue;
+                int population = HouseSystemUtils.getPopulation(vo);
+                peopleCount+= population;
                 // Truncates to int for each house before summing, so fractional points are lost.
-                points += (int) (rebeatValue*rebeatType);
+                points += (int) (population*happiness);
             }
         }
 
 	    // Returns 0 when there are no built houses, which avoids dividing by zero.
-	    if (houseCount == 0)
+	    if (peopleCount == 0)
 	        return 0;
 
-        return (int)((points/(float)houseCount)*100);
+        return (int)((points/(float)peopleCount)*100);
     }
 	
 
