@@ -28,23 +28,23 @@ public static class OhayooSdkInitSystemUtils
         Ctrl.log("CurrentSdkVersion : 2.0.2.0");
         // InitSuccess runs only when the SDK reports success, so did, iid, ssid and uuid stay null
         // until then and after any failed init.
-        LGSDKCore.Init(new System.Action<LGInitSuccessInfo>(InitSuccess));
+        LGSDKCore.Init(InitSuccess);
 
         // The realname and account handlers are assigned after Init, so a callback the SDK raises
         // before these lines has no handler.
-        LGAbsRealName.GlobalRealNameFailCallback = (System.Action<int, string>)((error, errMsg) =>
+        LGAbsRealName.GlobalRealNameFailCallback = (error, errMsg) =>
         {
             Ctrl.log("RealNameVerified OnFail:" + error.ToString() + ",errMsg:" + errMsg);
-        });
+        };
 
-        LGAbsRealName.GlobalRealNameSuccessCallback = (System.Action<bool>)(isAdult =>
+        LGAbsRealName.GlobalRealNameSuccessCallback = isAdult =>
         {
         Ctrl.log("RealNameVerified onSuc isAdult:" + isAdult.ToString());
-        });
+        };
 
-        LGAbsRealName.GlobalAntiAddictionCallback = (System.Action<LGAntiAddictionResult>)(result =>
+        LGAbsRealName.GlobalAntiAddictionCallback = result =>
         {
-            Ctrl.log(string.Format("TriggerAntiAddiction 是否已经自动弹窗：{0}", (object)result.AutoPopup) + string.Format("-- CanPlayTime : {0}", (object)result.CanPlayTime) + string.Format("-- LimitType : {0}", (object)result.LimitType));
+            Ctrl.log(string.Format("TriggerAntiAddiction 是否已经自动弹窗：{0}", result.AutoPopup) + string.Format("-- CanPlayTime : {0}", result.CanPlayTime) + string.Format("-- LimitType : {0}", result.LimitType));
             // CanPlayTime is logged in minutes only for the hourly limit; other limit types log
             // just the summary line above.
             if (LGAntiAddictionLimitType.APP_USER_HOUR_LIMIT == result.LimitType)
@@ -57,34 +57,34 @@ public static class OhayooSdkInitSystemUtils
             }
 
             Ctrl.log("防沉迷弹窗已自动弹出，游戏可关闭应用");
-        });
+        };
 
-        LGAbsAccount.GlobalLoginSuccessCallback = (System.Action<LGUser, LGLoginInvokeMode>)((user, mode) =>
+        LGAbsAccount.GlobalLoginSuccessCallback = (user, mode) =>
         {
 
             Ctrl.log("登录成功---openID:" + user.OpenID);
             // Each successful login overwrites the stored open ID, so the last login wins.
             LiteDataUtil.SetOpenId(user.OpenID);
-        });
+        };
 
-        LGAbsAccount.GlobalLoginFailCallback = (System.Action<int, string, LGLoginInvokeMode>)((code, msg, mode) =>
+        LGAbsAccount.GlobalLoginFailCallback = (code, msg, mode) =>
         {
             Ctrl.log("登录失败---code:" + code.ToString() + "---msg:" + msg + "loginMode:" + mode.ToString());
-        });
+        };
 
         // Both push callbacks are empty, so push clicks and arrivals are registered but ignored.
-        LGSDKPush.PushService.Android_InitPushCallback((System.Action<NotifyClickCallbackEntity>)(entity =>
+        LGSDKPush.PushService.Android_InitPushCallback(entity =>
         {
 
-        }), (System.Action<PushArriveCallbackEntity>)(entity =>
+        }, entity =>
         {
 
-        }));
+        });
 
-        LGSDKDevKit.DevKitBaseService.Android_RegisterDeepLinkInnerCallBack((System.Action<string>)((message) =>
+        LGSDKDevKit.DevKitBaseService.Android_RegisterDeepLinkInnerCallBack((message) =>
         {
             Ctrl.log("收到H5消息" + message);
-        }));
+        });
     }
 
 
