@@ -577,7 +577,6 @@ public class LevelUp_1:BaseSaveDataLevelUp
 	}
 	public void onLevelUp(Player player)
 	{
-		GPlayer player2=(GPlayer)player;
 		Ctrl.log("数据升级 1");
 	}
 }

@@ -261,7 +261,6 @@ namespace ShineEngine
                 // Listeners are cleared so the removed bubbles cannot call back into a group that
                 // is gone.
                 list[i].removeAllRemoveListener();
-                SceneUIItemBase item = list[i];
             }
 
             bubbleDic.Remove(buildkey);
