@@ -153,7 +153,7 @@ public class Common {
 }
 
 
-public class ZZZ : MonoBehaviour {
+public class FaceCamera : MonoBehaviour {
 	private GameObject _mainCamera;
 
 	public void Awake() {

@@ -65,7 +65,7 @@ public class CarNode : MonoBehaviour {
         int aniIndex = 0;
         // A zero-length segment counts as arrival at once, with no tween.
         if (v == 0) {
-            this.aaa(car, auraModel);
+            this.onArrive(car, auraModel);
             return;
         }
         aniIndex = Tween.vector3.create(start, end, (int)v
@@ -84,7 +84,7 @@ public class CarNode : MonoBehaviour {
                         Vector3 iterator = parent[curPosIndex];
                         this.move(car, end, iterator, curPosIndex, parent, speed, auraModel, buffModel);
                     } else {
-                        this.aaa(car, auraModel);
+                        this.onArrive(car, auraModel);
                         Tween.vector3.kill(aniIndex);
                     }
                 } else {
@@ -98,7 +98,7 @@ public class CarNode : MonoBehaviour {
     /// Arrival handler. On the way to a fire, it starts spraying. On the way back, it takes a newly
     /// burning target if there is one, otherwise it removes the car.
     /// </summary>
-    public void aaa(GameObject car, StructureModel auraModel) {
+    public void onArrive(GameObject car, StructureModel auraModel) {
         if (!this.IsFireEnd) {
             runAnimation(car, auraModel);
         } else {
@@ -184,7 +184,7 @@ public class CarNode : MonoBehaviour {
         curCar = car;
         setWaterDir(waterEff);
         // After 1700 ms the fire is put out. The engine then heads for the next target, or heads
-        // home with IsFireEnd set, so its next arrival runs the return branch of aaa.
+        // home with IsFireEnd set, so its next arrival runs the return branch of onArrive.
         timerKey = TimeDriver.instance.setTimeOut(() => {
             if (waterEff) {
                 Destroy(waterEff);

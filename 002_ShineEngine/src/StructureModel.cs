@@ -316,7 +316,7 @@ public class StructureModel : MonoBehaviour
 					smoke.transform.localPosition = new Vector3(Convert.ToSingle(pos[0]), Convert.ToSingle(pos[1]), Convert.ToSingle(pos[2]));
 					zzzEffects.Add(smoke);
 					smoke.transform.localScale = new Vector3(3f, 3f, 3f);
-					smoke.AddComponent<ZZZ>();
+					smoke.AddComponent<FaceCamera>();
 				}
 			}
 		}

@@ -221,7 +221,7 @@ class Utils
         upIcon.loadIcon.asLoader.url = iconUrl;
         upIcon.rewardNum.text = valueNum.ToString(); 
 
-        var points = aaa(startPos, endPos);
+        var points = getBezierPoints(startPos, endPos);
 
         bezierMove(upIcon, points, 0,callback);
     }
@@ -266,7 +266,7 @@ class Utils
 
 
     //生成曲线动画需要的点
-    public static List<Vector2> aaa(Vector2 startPos, Vector2 endPos)
+    public static List<Vector2> getBezierPoints(Vector2 startPos, Vector2 endPos)
     {
         // The control point sits halfway across and 200 above the start in y. The 2D points are
         // laid into x/z so the 3D Bezier helper can be used, then read back from x and z.
@@ -325,7 +325,7 @@ class Utils
   
 		icon.position = pos;
 
-        var points = aaa(new Vector2(pos.x, pos.y), endPos);
+        var points = getBezierPoints(new Vector2(pos.x, pos.y), endPos);
         Action callback2 = delegate
         {
             if (callback != null)
