@@ -43,7 +43,7 @@ public class UICityServerPanelLogic : BaseLogic
       item.logic.init(typeCityServer[j]);
       item.logic.showInfo = showInfoPanel;
       item.logic.setMentVisible = setMentVisible;
-      item.logic.hideCityServerPanel = housePanelVisible;
+      item.logic.hideCityServerPanel = hidePanel;
       list.AddChild(item);
     }
     // Guide step 3_2 moves the highlight to the first list entry and places the drop point for
@@ -169,7 +169,7 @@ public class UICityServerPanelLogic : BaseLogic
     model.cityServerPanel.visible = true;
   }
 
-  private void housePanelVisible()
+  private void hidePanel()
   {
     model.cityServerPanel.visible = false;
   }

@@ -34,7 +34,7 @@ public class UIFactoryPanelLogic:BaseLogic
             item.logic.init(i + 1);
             item.logic.showInfo = new Action<InfoPanelData>(showInfoPanel);
             item.logic.setMentVisible = new Action(setMentVisible);
-            item.logic.hideFactroyPanel = new Action(housePanelVisible);
+            item.logic.hideFactroyPanel = new Action(hidePanel);
             list.AddChild(item);
         }
 
@@ -127,7 +127,7 @@ public class UIFactoryPanelLogic:BaseLogic
         model.factoryPanel.visible = true;
     }
 
-    private void housePanelVisible()
+    private void hidePanel()
     {
         model.factoryPanel.visible = false;
     }

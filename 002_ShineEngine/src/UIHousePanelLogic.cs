@@ -32,7 +32,7 @@ public class UIHousePanelLogic:BaseLogic
 	        item.logic.init(config.id);
 	        item.logic.showInfo = new Action<InfoPanelData>(showInfoPanel);
 	        item.logic.setMentVisible = new Action(setMentVisible);
-	        item.logic.hideHousePanel = new Action(housePanelVisible);
+	        item.logic.hideHousePanel = new Action(hidePanel);
             list.AddChild(item);
         });
 
@@ -121,7 +121,7 @@ public class UIHousePanelLogic:BaseLogic
         model.housePanel.visible = true;
     }
 
-    private void housePanelVisible()
+    private void hidePanel()
     {
         model.housePanel.visible = false;
     }
