@@ -543,7 +543,7 @@ public class BuildManager : MonoBehaviour
         StructureModel model = getStructureModelOfKey(e.key);
         model.data.lv = e.num;
         // The fourth argument is true only for houses.
-        model.setModel(model.data.type, model.data.subtype, model.data.lv, model.data.type == 1 ? true : false);
+        model.setModel(model.data.type, model.data.subtype, model.data.lv, model.data.type == 1);
         model.setDir(model.data.dir);
 
         List<SceneUIItemBase> bubbles = BubbleSystemUtils.getBubbles(e.key);
@@ -683,8 +683,8 @@ public class BuildManager : MonoBehaviour
         {
             // Cells inside the footprint and cells off the map are left out, so a building at the
             // map edge has fewer or no neighbours on that side.
-            Vector2Int dis = (Vector2Int)v + step;
-            if (check.Contains(new Vector2Int(dis.x, dis.y)) == false && (!GameManager.game.mapBlockManager.IsOutSide((Vector2Int)dis)))
+            Vector2Int dis = v + step;
+            if (check.Contains(new Vector2Int(dis.x, dis.y)) == false && (!GameManager.game.mapBlockManager.IsOutSide(dis)))
             {
                 outlist.Add(dis);
             }
@@ -1450,8 +1450,8 @@ public class BuildManager : MonoBehaviour
         // Each route starts from the last road returned by getFrontRoad for the sender and ends at
         // the last one for the receiver; an empty front-road list on either side throws here, so
         // callers only pass buildings that reach a road.
-        Vector2Int start = new Vector2Int((int)list[list.Count - 1].getPos().x, (int)list[list.Count - 1].getPos().y);
-        Vector2Int target = new Vector2Int((int)list1[list1.Count - 1].getPos().x, (int)list1[list1.Count - 1].getPos().y);
+        Vector2Int start = new Vector2Int(list[list.Count - 1].getPos().x, list[list.Count - 1].getPos().y);
+        Vector2Int target = new Vector2Int(list1[list1.Count - 1].getPos().x, list1[list1.Count - 1].getPos().y);
         List<Vector2Int> roadList = GameManager.AStarSearch_road(start, target);
         roadList = simplifyRoad(roadList);
         GameObject singleLine = new GameObject("line");
@@ -1539,8 +1539,8 @@ public class BuildManager : MonoBehaviour
         List<StructureModel> list = getFrontRoad(sendModel);
         List<StructureModel> list1 = getFrontRoad(receiveModel);
 
-        Vector2Int start = new Vector2Int((int)list[list.Count - 1].getPos().x, (int)list[list.Count - 1].getPos().y);
-        Vector2Int target = new Vector2Int((int)list1[list1.Count - 1].getPos().x, (int)list1[list1.Count - 1].getPos().y);
+        Vector2Int start = new Vector2Int(list[list.Count - 1].getPos().x, list[list.Count - 1].getPos().y);
+        Vector2Int target = new Vector2Int(list1[list1.Count - 1].getPos().x, list1[list1.Count - 1].getPos().y);
         List<Vector2Int> roadList = GameManager.AStarSearch_road(start, target);
 
 

@@ -124,7 +124,7 @@ public class HouseManager:StructureManager
 
         // The experience bonus steps up the same way. With base 100, order 3, add 20 and houselv
         // 7, the result is 100 + 2 * 20 = 140.
-        return (int)(houseupexpnum + houselv / houseupexporder * houseupexpadd);
+        return houseupexpnum + houselv / houseupexporder * houseupexpadd;
 
 
     }

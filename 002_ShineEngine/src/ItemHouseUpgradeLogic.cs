@@ -24,7 +24,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
             model.addBubble((int)EnumBubbleType.House, 0, itemBase);
             itemBase.registerRemoveListener((itme) =>
             {
-                BubbleSystemUtils.removeBubble(model.structurekey, (int)(int)EnumBubbleType.House, 0);
+                BubbleSystemUtils.removeBubble(model.structurekey, (int)EnumBubbleType.House, 0);
             });
         });
 
@@ -213,8 +213,7 @@ public class ItemHouseUpgradeLogic : ItemLogic
         float levelNum = (float)this.NextDouble(Convert.ToDouble(arry[0]), Convert.ToDouble(arry[1]), 2);//基础价值随机数
         int nowNum = this.getHouseUpgradeTimes(modelKey);
         //获得升级价值
-        int upgradeValue = (int)(levelNum + (nowNum / val) * valAdd);
-        return (int)upgradeValue;
+        return (int)(levelNum + (nowNum / val) * valAdd);
     }
     //升级奖励物品数额
     public int getUpgradeItemNum(string modelKey)

@@ -34,7 +34,7 @@ public class MapPoint
     {
         unchecked // Overflow is fine, just wrap
         {
-            int hash = (int)6949;
+            int hash = 6949;
             int largePrime = 7907;
             hash = hash * largePrime + x.GetHashCode();
             hash = hash * largePrime + y.GetHashCode();

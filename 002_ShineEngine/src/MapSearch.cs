@@ -33,7 +33,7 @@ public class MapZise
     {
         unchecked // Overflow is fine, just wrap
         {
-            int hash = (int)6949;
+            int hash = 6949;
             int largePrime = 7907;
             hash = hash * largePrime + w.GetHashCode();
             hash = hash * largePrime + h.GetHashCode();

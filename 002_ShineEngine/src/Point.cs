@@ -43,7 +43,7 @@ public class Point
         // lets the multiplication wrap instead of throwing.
         unchecked // Overflow is fine, just wrap
         {
-            int hash = (int)6949;
+            int hash = 6949;
             int largePrime = 7907;
             hash = hash * largePrime + X.GetHashCode();
             hash = hash * largePrime + Y.GetHashCode();

@@ -39,7 +39,7 @@ public class UIGiftViewLogic:BaseLogic
 		// A null argument gets fresh, empty data, so adtype stays null unless the caller sets it.
 		if(showData==null)
 		{
-			showData=(UIGiftViewData)newData();
+			showData=newData();
 		}
 		
 		int id=GameC.fgui.addView(new UIGiftViewLogic(),showData);

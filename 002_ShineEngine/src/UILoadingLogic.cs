@@ -172,7 +172,7 @@ public class UILoadingLogic : BaseLogic
 	
 	public static UILoadingData newData() { return new UILoadingData();}
         
-	public override IShowData getData() { return (IShowData)newData();}
+	public override IShowData getData() { return newData();}
 
 
 	//打开这个界面

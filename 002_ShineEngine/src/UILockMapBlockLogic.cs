@@ -118,7 +118,7 @@ public class UILockMapBlockLogic : BaseLogic
 	
 	public static UILockMapBlockData newData() { return new UILockMapBlockData();}
         
-	public override IShowData getData() { return (IShowData)newData();}
+	public override IShowData getData() { return newData();}
 
 
 	//打开这个界面

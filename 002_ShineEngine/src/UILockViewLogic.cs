@@ -144,7 +144,7 @@ public class UILockViewLogic : BaseLogic
 
     public override IShowData getData()
     {
-        return (IShowData)newData();
+        return newData();
     }
 
     //打开这个界面

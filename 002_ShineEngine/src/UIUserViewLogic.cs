@@ -35,7 +35,7 @@ public class UIUserViewLogic:BaseLogic
 		
 		if(showData==null)
 		{
-			showData=(UIUserViewData)newData();
+			showData=newData();
 		}
 		
 		int id=GameC.fgui.addView(new UIUserViewLogic(),showData);

@@ -68,7 +68,7 @@ class Utils
         {
             // The product of the 16 byte values (each plus 1) overflows long and wraps silently.
             // The clock ticks are then subtracted before the result is formatted as hex.
-            i *= ((int)b + 1);
+            i *= (b + 1);
         }
         return string.Format("{0:x}", i - DateTime.Now.Ticks);
     }
