@@ -44,7 +44,6 @@ class Building
     /// </summary>
     public static void SetMatial(GameObject _obj,Material material)
     {
-        Material setmat = material;
         foreach (Renderer render in _obj.GetComponentsInChildren<Renderer>(true))
         {
             if (!temporaryMaterials.ContainsKey(render))
@@ -55,7 +54,7 @@ class Building
             Material[] temp = new Material[render.materials.Length];
             for (int j = 0; j < render.materials.Length; j++)
             {
-                temp[j] = setmat;
+                temp[j] = material;
             }
             render.materials = temp;
         }

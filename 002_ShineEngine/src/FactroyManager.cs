@@ -19,7 +19,7 @@ public class FactroyManager : StructureManager
     public override void addStructureModel(StructureModel model)
     {
         // This override only attaches the item bubble and does not call the base registration.
-        var model1 = ItemFactoryBubbleLogic.create(model.gameObject, model.getHeight(), model.structurekey);
+        ItemFactoryBubbleLogic.create(model.gameObject, model.getHeight(), model.structurekey);
     }
 
     public override void removeStructureModel(StructureModel model)

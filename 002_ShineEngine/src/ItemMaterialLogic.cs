@@ -292,7 +292,6 @@ public class ItemMaterialLogic : ItemLogic
             second += delay;//秒倒时和进度条
             if (second > 1000)
             {
-                var lastTime = FactorySystemUtils.getCountdown(selfbuildKey, selfIndex);
                 setProgress(false);
                 second = 0;
             }

@@ -174,9 +174,6 @@ public class RoadManager : StructureManager
 	public override void addStructureModel(StructureModel model)
 	{
 		roadModels.Add(model.getPos(), model);
-		foreach (bool r in getDataDirs(model.data))
-		{
-		}
 	}
 	
 	public override void removeStructureModel(StructureModel model)

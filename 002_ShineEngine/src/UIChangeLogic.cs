@@ -10,8 +10,8 @@ public partial class UIChangeLogic:BaseLogic
 
         // The configured value is parsed as seconds for display and passed straight to the
         // formatter.
-        long time = System.Convert.ToInt32(GConstantConfig.getG("houseuptime").value);
-        model.countdownTime.text = Utils.getDateChineseStringOfTime((int)time);
+        int time = System.Convert.ToInt32(GConstantConfig.getG("houseuptime").value);
+        model.countdownTime.text = Utils.getDateChineseStringOfTime(time);
 
         listenHandler();
     }

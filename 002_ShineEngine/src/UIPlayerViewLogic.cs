@@ -98,7 +98,6 @@ public class UIPlayerViewLogic:BaseLogic
 			if(unlock!="-1")
 			{
 				ItemUnlock item = model.unlocklist.AddItemFromPool()as ItemUnlock;
-				string[] temp = unlock.Split(',');
 				item.logic.oninit(false,Convert.ToInt32(unlock),0);
 			}
 		}
