@@ -396,7 +396,7 @@ public class BuildManager : MonoBehaviour
     private void addBuildEffect(StructureModel model)
     {
 
-        if (model.data.type == 0)
+        if (model.data.type == (int)EBuildType.Road)
         {
             UnityEngine.GameObject tempGo = LoadControl.getAsset("sceneEffect/DaoluJianzao.prefab");
             tempGo.transform.parent = model.model.transform;
@@ -412,7 +412,7 @@ public class BuildManager : MonoBehaviour
     private void removeBuildEffect(StructureModel model)
     {
 
-        if (model.data.type == 0)
+        if (model.data.type == (int)EBuildType.Road)
         {
             UnityEngine.GameObject tempGo = LoadControl.getAsset("sceneEffect/Daoluchaichu.prefab");
             tempGo.transform.parent = model.transform;
@@ -493,7 +493,7 @@ public class BuildManager : MonoBehaviour
             removeBuildEffect(model);
 
             // Type 3 is the service type; only area-type 1 services draw supply lines.
-            if (model.data.type == 3&&(GServicebuildingConfig.getG(model.data.subtype).areatype == 1))
+            if (model.data.type == (int)EBuildType.CityServer&&(GServicebuildingConfig.getG(model.data.subtype).areatype == 1))
             {
                 refreshLine(GServicebuildingConfig.getG(model.data.subtype).servicetype);
             }
@@ -521,7 +521,7 @@ public class BuildManager : MonoBehaviour
             model.groupIndex = GameManager.game.buildManager.getGroupIndex(model);
             // Service type 4 re-checks its aura and sends a vehicle to a target right after the
             // move.
-            if (model.data.type == (int)EBuildType.CityServer && GServicebuildingConfig.getG(model.data.subtype).servicetype == 4)
+            if (model.data.type == (int)EBuildType.CityServer && GServicebuildingConfig.getG(model.data.subtype).servicetype == EnumServicesType.Fire)
             {
                 model.auras.refreshAura();
                 StructureModel target = model.getFireTarget();
@@ -543,7 +543,7 @@ public class BuildManager : MonoBehaviour
         StructureModel model = getStructureModelOfKey(e.key);
         model.data.lv = e.num;
         // The fourth argument is true only for houses.
-        model.setModel(model.data.type, model.data.subtype, model.data.lv, model.data.type == 1);
+        model.setModel(model.data.type, model.data.subtype, model.data.lv, model.data.type == (int)EBuildType.House);
         model.setDir(model.data.dir);
 
         List<SceneUIItemBase> bubbles = BubbleSystemUtils.getBubbles(e.key);
@@ -798,23 +798,23 @@ public class BuildManager : MonoBehaviour
                     string tag = Utils.getCityServerTypeTag(config.servicetype);
                     GameManager.game.buildManager.setOtherTagMaterials("CityServer", tag);
 
-                    if (config.servicetype == 1)
+                    if (config.servicetype == EnumServicesType.Water)
                     {
                         MainC.audio.playMusic(GameSound.waterViewBg, true, true);
                     }
-                    else if (config.servicetype == 2)
+                    else if (config.servicetype == EnumServicesType.Electricity)
                     {
                         MainC.audio.playMusic(GameSound.powerViewBg, true, true);
                     }
-                    else if (config.servicetype == 3)
+                    else if (config.servicetype == EnumServicesType.Recycling)
                     {
                         MainC.audio.playMusic(GameSound.rubbishViewBg, true, true);
                     }
-                    else if (config.servicetype == 4)
+                    else if (config.servicetype == EnumServicesType.Fire)
                     {
                         MainC.audio.playMusic(GameSound.fireViewBg, true, true);
                     }
-                    else if (config.servicetype == 5)
+                    else if (config.servicetype == EnumServicesType.Convenience)
                     {
                         MainC.audio.playMusic(GameSound.parkViewBg, true, true);
                     }
@@ -834,7 +834,7 @@ public class BuildManager : MonoBehaviour
 
                     // A fire station's vehicle is removed before moving, and handleMoveBuild sends
                     // a new one.
-                    if (config.servicetype == 4 && building.fireEngine != null)
+                    if (config.servicetype == EnumServicesType.Fire && building.fireEngine != null)
                     {
                         building.fireEngine.destroyCar();
                     }
@@ -1043,7 +1043,7 @@ public class BuildManager : MonoBehaviour
                 {
                     ((ItemConfirm)easItem.item).rightBtn.enabled = getPlaceDir(GameManager.game.buildManager.buildGoSM) >= 0;
                 }
-                if (LongPressModel.data.type == 3)
+                if (LongPressModel.data.type == (int)EBuildType.CityServer)
                 {
                     LongPressModel.auras.refreshAura();
                     GServicebuildingConfig config = GServicebuildingConfig.getG(LongPressModel.data.subtype);
@@ -1224,7 +1224,7 @@ public class BuildManager : MonoBehaviour
     {
         // Only service types 1, 2 and 3 draw lines; any other type leaves the current lines as
         // they are.
-        if (serverType == 1 || serverType == 2 || serverType == 3)
+        if (serverType == EnumServicesType.Water || serverType == EnumServicesType.Electricity || serverType == EnumServicesType.Recycling)
         {
             List<StructureModel> modelList = getModelOfType((int)EBuildType.CityServer);
             removeLine();
@@ -1289,7 +1289,7 @@ public class BuildManager : MonoBehaviour
 
             // For service type 3 the send and receive prefabs are swapped, so that service's flags
             // point the other way.
-            GameObject nodeSend = LoadControl.getAsset(serverType != 3 ? "unit/line/line_send.prefab" : "unit/line/line_receive.prefab");
+            GameObject nodeSend = LoadControl.getAsset(serverType != EnumServicesType.Recycling ? "unit/line/line_send.prefab" : "unit/line/line_receive.prefab");
 
             foreach (StructureModel receiveModel in receiveModelList)
             {
@@ -1297,7 +1297,7 @@ public class BuildManager : MonoBehaviour
                 GameObject singleLine = lineRenderer.gameObject;
                 singleLine.transform.parent = LinesParent.transform;
                 lineList[model.structurekey].Add(singleLine);
-                GameObject nodeReceive = LoadControl.getAsset(serverType != 3 ? "unit/line/line_receive.prefab" : "unit/line/line_send.prefab");
+                GameObject nodeReceive = LoadControl.getAsset(serverType != EnumServicesType.Recycling ? "unit/line/line_receive.prefab" : "unit/line/line_send.prefab");
                 nodeReceive.GetComponent<LineNode>().init(1, serverType, lineRenderer);
                 nodeSend.GetComponent<LineNode>().init(2, serverType, lineRenderer);
             }

@@ -26,7 +26,7 @@ public class CityServerManager: StructureManager
 
 		// Population cubes are added to every house only when an area-type-2, service-type-5
 		// building is instanced.
-		if(GServicebuildingConfig.getG(subType).areatype == 2 && GServicebuildingConfig.getG(subType).servicetype == 5){
+		if(GServicebuildingConfig.getG(subType).areatype == 2 && GServicebuildingConfig.getG(subType).servicetype == (int)D.EServerType.PeopleCube){
 			addCubeToHouse();
 
 		}
@@ -35,7 +35,7 @@ public class CityServerManager: StructureManager
 	public override void addStructureModel(StructureModel model)
 	{
 		base.addStructureModel(model);
-		if(GServicebuildingConfig.getG(model.data.subtype).servicetype == 4){
+		if(GServicebuildingConfig.getG(model.data.subtype).servicetype == EnumServicesType.Fire){
 			model.auras.refreshAura();
 			// The fire target is looked up after a one-unit delay, and no truck is sent when none
 			// is found.
@@ -106,7 +106,7 @@ public class CityServerManager: StructureManager
 				}
 				Building.SetMatial(item.gameObject, IsInOneLine? Common.greenMat:Common.redMat);
 			}
-			else if(servertype == 5){
+			else if(servertype == (int)D.EServerType.PeopleCube){
 				setCubeHeightOfHouse();
 			}
 		}

@@ -182,7 +182,7 @@ public class GameManager : BaseSceneLogic {
 					{
 						return false;
 					}
-					if (targetStructureModel.data.type != 0)
+					if (targetStructureModel.data.type != EBuildType.Road)
 					{
 						return false;
 					}
@@ -202,7 +202,7 @@ public class GameManager : BaseSceneLogic {
 					{
 						return false;
 					}
-					if (targetStructureModel.data.type != 0)
+					if (targetStructureModel.data.type != EBuildType.Road)
 					{
 						return false;
 					}

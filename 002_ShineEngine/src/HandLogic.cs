@@ -64,7 +64,7 @@ public class HandLogic:ItemLogic
 			// or (8,37) the drag starts or ends there.
 			Transform trans = GameManager.game.buildManager.transform;
 			Transform trans2 = GameManager.game.buildManager.transform;
-			foreach (var item in GameManager.game.buildManager.getModelOfType(0))
+			foreach (var item in GameManager.game.buildManager.getModelOfType(EBuildType.Road))
 			{
 				if (item.getPos().x == 1)
 				{

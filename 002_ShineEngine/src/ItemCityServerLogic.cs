@@ -76,7 +76,7 @@ public class ItemCityServerLogic : ItemLogic
         //点击发电站创建范围
         if (cityServerConfig.servicetype == 4)//发电厂
         {
-            List<StructureModel> buildList = GameManager.game.buildManager.getModelOfType(3);
+            List<StructureModel> buildList = GameManager.game.buildManager.getModelOfType(EBuildType.CityServer);
             List<StructureModel> powerList = new List<StructureModel>();
 
             foreach (StructureModel sm in buildList)
@@ -121,7 +121,7 @@ public class ItemCityServerLogic : ItemLogic
         data.lockLevel = cityServerConfig.unlocklevel;
         // Price grows with the build index: gold 100, goldadd 50 and index 2 give 100 + 2 * 50 =
         // 200. checkCanBuild uses the same formula, so change both together.
-        data.buildPrice = cityServerConfig.gold + MapSystemUtils.getBuildIndex(3, selfIndex) * cityServerConfig.goldadd;
+        data.buildPrice = cityServerConfig.gold + MapSystemUtils.getBuildIndex(EBuildType.CityServer, selfIndex) * cityServerConfig.goldadd;
         data.x = model.position.x;
         showInfo(data);
     }
@@ -217,7 +217,7 @@ public class ItemCityServerLogic : ItemLogic
 
                             if (cityServerConfig.servicetype == (int)CityServerType.Power)
                             {
-                                foreach (StructureModel sm in GameManager.game.buildManager.getModelOfType(3))
+                                foreach (StructureModel sm in GameManager.game.buildManager.getModelOfType(EBuildType.CityServer))
                                 {
                                     var config = GServicebuildingConfig.getG(sm.data.subtype);
                                     if (config.servicetype == cityServerConfig.servicetype)
@@ -328,8 +328,8 @@ public class ItemCityServerLogic : ItemLogic
     /// <returns></returns>
     bool checkCanBuild(bool isShow)
     {
-        int buildPrice = cityServerConfig.gold + MapSystemUtils.getBuildIndex(3, selfIndex) * cityServerConfig.goldadd;
-        bool hasBycanBuild = CurrencySystemUtils.checkCurrency(1, buildPrice);
+        int buildPrice = cityServerConfig.gold + MapSystemUtils.getBuildIndex(EBuildType.CityServer, selfIndex) * cityServerConfig.goldadd;
+        bool hasBycanBuild = CurrencySystemUtils.checkCurrency(CurrencySystemUtils.CURRENCY_TYPE_GOLD, buildPrice);
         if (!hasBycanBuild && isShow) Utils.Tip("金币不足");
 
         return hasBycanBuild;

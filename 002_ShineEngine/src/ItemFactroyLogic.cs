@@ -250,7 +250,7 @@ public class ItemFactroyLogic : ItemLogic
     bool checkCanBuild(bool isShow)
     {
         int buildPrice = factroyConfig.gold;
-        bool hasBycanBuild = CurrencySystemUtils.checkCurrency(1, buildPrice);
+        bool hasBycanBuild = CurrencySystemUtils.checkCurrency(CurrencySystemUtils.CURRENCY_TYPE_GOLD, buildPrice);
 
         // The limit is reached when the built count equals factorymax: with a max of 3 and 3
         // built, no more can be placed.

@@ -25,10 +25,10 @@ public class ItemTaskBubbleLogic:ItemLogic
             //设置数据
             ((ItemTaskBubbleLogic)((ItemTaskBubble)_event.item).logic).initItem(model.structurekey, taskId);
             SceneUIItemBase uiItem = SceneBubbleViewLogic.getBubble(_event.id);
-            model.addBubble(3, 0, uiItem);
+            model.addBubble(EnumHouseServeType.NeedTask, 0, uiItem);
             uiItem.registerRemoveListener((itme) =>
             {
-                BubbleSystemUtils.removeBubble(model.structurekey,3,0);
+                BubbleSystemUtils.removeBubble(model.structurekey,EnumHouseServeType.NeedTask,0);
             });
  	    });
         return _event;

@@ -31,16 +31,16 @@ class LineNode : MonoBehaviour
             }
         }
         // Servertype 1 is water, 2 is power, and any other value is waste.
-        this.outer.material = servertype == 1 ? Common.waterMat : (servertype == 2 ? Common.powerMat : Common.rubbishMat);
-        this.inside.material = servertype == 1 ? Common.waterMat1 : (servertype == 2 ? Common.powerMat1 : Common.rubbishMat1);
+        this.outer.material = servertype == EnumServicesType.Water ? Common.waterMat : (servertype == EnumServicesType.Electricity ? Common.powerMat : Common.rubbishMat);
+        this.inside.material = servertype == EnumServicesType.Water ? Common.waterMat1 : (servertype == EnumServicesType.Electricity ? Common.powerMat1 : Common.rubbishMat1);
     }
 
     public void init(float size, int servertype, StructureModel parent) {
         // A size of 0.5 gives a scale of 2. Unlike the line overload, this marker is not parented.
         this.transform.localScale = new Vector3(size / 0.25f, 1f, size / 0.25f);
         this.transform.position = parent.transform.position;
-        this.outer.material = servertype == 1 ? Common.waterMat : (servertype == 2 ? Common.powerMat : Common.rubbishMat);
-        this.inside.material = servertype == 1 ? Common.waterMat1 : (servertype == 2 ? Common.powerMat1 : Common.rubbishMat1);
+        this.outer.material = servertype == EnumServicesType.Water ? Common.waterMat : (servertype == EnumServicesType.Electricity ? Common.powerMat : Common.rubbishMat);
+        this.inside.material = servertype == EnumServicesType.Water ? Common.waterMat1 : (servertype == EnumServicesType.Electricity ? Common.powerMat1 : Common.rubbishMat1);
     }
 
     public void OnDestroy() {

@@ -544,19 +544,19 @@ public class MapBlockManager : MonoBehaviour
             {
                 Vector2Int newpos = new Vector2Int(model.getPos().x + x, model.getPos().y + y);
                 CellType cell = CellType.Empty;
-                if (model.data.type == 0)
+                if (model.data.type == EBuildType.Road)
                 {
                     cell = CellType.Road;
                 }
-                else if (model.data.type == 1)
+                else if (model.data.type == EBuildType.House)
                 {
                     cell = CellType.House;
                 }
-                else if (model.data.type == 2)
+                else if (model.data.type == EBuildType.Factory)
                 {
                     cell = CellType.Factory;
                 }
-                else if (model.data.type == 3)
+                else if (model.data.type == EBuildType.CityServer)
                 {
                     cell = CellType.CityServer;
                 }

@@ -878,7 +878,7 @@ public class RoadManager : StructureManager
 			return local;
 		}
 		StructureModel model = GameManager.game.buildManager.getModel (mapPos);
-		if (!model || model.data.type != 0) {
+		if (!model || model.data.type != EBuildType.Road) {
 			return local;
 		}
 		// Reset so neighbours from an earlier call are not touched.

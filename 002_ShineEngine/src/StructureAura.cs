@@ -171,7 +171,7 @@ public class StructureAura
         {
             return new List<StructureModel>();
         }
-        List<StructureModel> list = GameManager.game.buildManager.getModelOfType(1);
+        List<StructureModel> list = GameManager.game.buildManager.getModelOfType(EBuildType.House);
 
         for (int i = list.Count - 1; i >= 0; i--)
         {

@@ -88,7 +88,7 @@ public class StructureModel : MonoBehaviour
 		{
 			return;
 		}
-		if (data.type == 1)
+		if (data.type == BuildType.house)
 		{
 			if (data.lv==0)
 			{
@@ -179,7 +179,7 @@ public class StructureModel : MonoBehaviour
     {
 		// Only built houses (type 1, level above 0) show "service missing" bubbles. Gaining a buff
 		// may clear one, and losing a buff may create one again.
-		if (data.type == 1 && data.lv != 0)
+		if (data.type == BuildType.house && data.lv != 0)
 		{
 			checkRemoveNoBubble(type);
 		}
@@ -197,7 +197,7 @@ public class StructureModel : MonoBehaviour
     }
     void removeBuffHandler(int type, StructureAura aura)
     {
-		if (data.type == 1 && data.lv != 0)
+		if (data.type == BuildType.house && data.lv != 0)
 		{
 			checkCreateNoBubble(type);
 		}
@@ -239,7 +239,7 @@ public class StructureModel : MonoBehaviour
         {
 			return ;
         }
-		if (data.type != 2)
+		if (data.type != BuildType.factory)
         {
 			return;
         }
@@ -561,7 +561,7 @@ public class StructureModel : MonoBehaviour
 		data.lv = subId;
         // Types 0 to 2 take their tag and name from the table. Service buildings (type 3) use
         // their service type tag instead, and any other type throws on the index.
-        if (type == 3)
+        if (type == BuildType.cityserver)
         {
 			GServicebuildingConfig cfg = GServicebuildingConfig.getG(subType);
 			tag = Utils.getCityServerTypeTag(cfg.servicetype);

@@ -180,7 +180,7 @@ public class UIBuildButtonViewLogic : BaseLogic
         foreach (KeyValuePair<string, SDBuildData> keyValue in MapSystemUtils.getBuilds())
         {
           SDBuildData buildData = keyValue.Value;
-          if (buildData.type == 1)
+          if (buildData.type == EBuildType.House)
           {
             if (!CityServerSystemUtils.isServer(type, buildData))
             {

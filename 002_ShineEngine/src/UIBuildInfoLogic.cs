@@ -23,14 +23,14 @@ public class UIBuildInfoLogic:BaseLogic
 		// Type 1 uses the building's level to find its name and shows population, and type 3 uses
 		// its subtype and shows volume. Any other type leaves the name empty and the icons
 		// unchanged.
-		if(sdbuild.type == 1)
+		if(sdbuild.type == EBuildType.House)
 		{
 			name = GBuildingupConfig.getG(sdbuild.lv).name;
 			model.buildIcon.asLoader.url = "ui://Common/qp1017";
 			model.valueText.text = HouseSystemUtils.getPopulation(sdbuild).ToString();
 			model.titleIcon.asLoader.url = "ui://Common/icon_top_house";
 		}
-		else if(sdbuild.type == 3)
+		else if(sdbuild.type == EBuildType.CityServer)
 		{
 			GServicebuildingConfig conf=GServicebuildingConfig.getG(sdbuild.subtype);
 			name=conf.name;

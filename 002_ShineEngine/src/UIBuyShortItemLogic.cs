@@ -64,7 +64,7 @@ public partial class UIBuyShortItemLogic:BaseLogic
 
     void buyHandler() {
         // Currency type 2 is the one whose shortage is reported as diamonds.
-        if (CurrencySystemUtils.checkCurrency(2, needCost))
+        if (CurrencySystemUtils.checkCurrency(CurrencySystemUtils.CURRENCY_TYPE_DIAMOND, needCost))
         {
             // The callback flag is treated as success when true; only then are diamonds deducted
             // and the dialog closed.
@@ -79,7 +79,7 @@ public partial class UIBuyShortItemLogic:BaseLogic
                     //购买成功
                     Utils.playsound(GameSound.factroyReceive);
 
-                    EventAddCurrencyData.addCurrency(2, -needCost);
+                    EventAddCurrencyData.addCurrency(CurrencySystemUtils.CURRENCY_TYPE_DIAMOND, -needCost);
 
                     // Rows and buyItem are matched by index, which holds because removed rows were
                     // never added to buyItem.

@@ -60,12 +60,12 @@ public partial class UIChangingLogic:BaseLogic
     {
         // The price is read again at click time because it falls as the countdown runs.
         int cost = HouseSystemUtils.getFinishDiamond(showData.modelKey);
-        if (CurrencySystemUtils.checkCurrency(2, cost))
+        if (CurrencySystemUtils.checkCurrency(CurrencySystemUtils.CURRENCY_TYPE_DIAMOND, cost))
         {
             // Diamonds are deducted only inside the completion callback, after the server-side
             // finish succeeds.
             EventEndRefreshHouseUpDataData.completed(showData.modelKey, showData.state, () => {
-                EventAddCurrencyData.addCurrency(2, -cost);
+                EventAddCurrencyData.addCurrency(CurrencySystemUtils.CURRENCY_TYPE_DIAMOND, -cost);
                 GameManager.game.buildManager.houseManager.reselectBubble(showData.modelKey);
                 dispose();
             });

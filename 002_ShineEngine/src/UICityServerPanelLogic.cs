@@ -59,14 +59,14 @@ public class UICityServerPanelLogic : BaseLogic
     }
     // Overlay depends on type. Types 1 to 3 draw supply lines, type 4 draws coverage ranges for
     // buildings of category 3, and type 5 marks the houses.
-    if (showData.serviceType == 1 || showData.serviceType == 2 || showData.serviceType == 3)
+    if (showData.serviceType == EnumServicesType.Water || showData.serviceType == EnumServicesType.Electricity || showData.serviceType == EnumServicesType.Recycling)
     {
       GameManager.game.buildManager.refreshLine(showData.serviceType);
     }
-    else if (showData.serviceType == 4)
+    else if (showData.serviceType == EnumServicesType.Fire)
     {
       // This loop variable hides the model property inside the loop.
-      foreach (StructureModel model in GameManager.game.buildManager.getModelOfType(3))
+      foreach (StructureModel model in GameManager.game.buildManager.getModelOfType(EBuildType.CityServer))
       {
         model.auras.refreshAura();
         if (GServicebuildingConfig.getG(model.data.subtype).servicetype == showData.serviceType)
@@ -75,7 +75,7 @@ public class UICityServerPanelLogic : BaseLogic
         }
       }
     }
-    else if (showData.serviceType == 5)
+    else if (showData.serviceType == EnumServicesType.Convenience)
     {
       GameManager.game.buildManager.cityServerManager.addCubeToHouse();
     }
@@ -102,9 +102,9 @@ public class UICityServerPanelLogic : BaseLogic
       // Overlays for types 4 and 5 are removed after dispose. Line overlays are removed in
       // doDispose.
       dispose();
-      if (showData.serviceType == 4)
+      if (showData.serviceType == EnumServicesType.Fire)
       {
-        foreach (StructureModel model in GameManager.game.buildManager.getModelOfType(3))
+        foreach (StructureModel model in GameManager.game.buildManager.getModelOfType(EBuildType.CityServer))
         {
           if (GServicebuildingConfig.getG(model.data.subtype).servicetype == showData.serviceType)
           {
@@ -112,7 +112,7 @@ public class UICityServerPanelLogic : BaseLogic
           }
         }
       }
-      if (showData.serviceType == 5)
+      if (showData.serviceType == EnumServicesType.Convenience)
       {
         GameManager.game.buildManager.cityServerManager.removeCubeFromHouse();
       }

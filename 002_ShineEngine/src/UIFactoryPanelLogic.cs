@@ -79,7 +79,7 @@ public class UIFactoryPanelLogic:BaseLogic
             	
                 // This uses the first structure of type 2 and assumes at least one exists once
                 // step 4_4 is reached.
-                List<StructureModel> factoryList = GameManager.game.buildManager.getModelOfType(2);
+                List<StructureModel> factoryList = GameManager.game.buildManager.getModelOfType(EBuildType.Factory);
                 GameManager.game.guideSprite =  UIBuildButtonViewLogic.selfModel.guideButton;
                 Vector2 factoryPoint = Utils.worldToScene(factoryList[0].transform.position);
                 GameManager.game.guideSprite.position = factoryPoint;

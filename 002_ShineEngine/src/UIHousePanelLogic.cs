@@ -58,7 +58,7 @@ public class UIHousePanelLogic:BaseLogic
             	
                 // This looks at structures of type 1 with level 0; if several match, the last one
                 // found becomes the guide sprite.
-                List<StructureModel> builder_list = GameManager.game.buildManager.getModelOfType(1);
+                List<StructureModel> builder_list = GameManager.game.buildManager.getModelOfType(EBuildType.House);
                 // The loop variable shadows the model property inside this lambda.
                 foreach (StructureModel model in builder_list) 
                 {

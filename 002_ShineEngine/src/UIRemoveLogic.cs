@@ -25,7 +25,7 @@ public class UIRemoveLogic:BaseLogic
 		model.confirmBtn.onClick.Add(()=>{
             dispose();
             showData.confirmCallback();
-            EventAddCurrencyData.addCurrency(1,(int)reimburse);
+            EventAddCurrencyData.addCurrency(CurrencySystemUtils.CURRENCY_TYPE_GOLD,(int)reimburse);
         });
 	}
 

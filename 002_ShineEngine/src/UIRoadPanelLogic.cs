@@ -135,7 +135,7 @@ public class UIRoadPanelLogic : BaseLogic
 		}
         //地块如果有建筑则不能放置
         StructureModel model = GameManager.game.buildManager.getModel(id);
-        if (model && model.data.type != 0){
+        if (model && model.data.type != EBuildType.Road){
             return;
         }
 

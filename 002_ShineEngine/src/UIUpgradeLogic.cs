@@ -217,7 +217,7 @@ public class UIUpgradeLogic:BaseLogic
 		// is upgraded.
 		GameManager.game.buildManager.houseManager.reselectBubble(showData.modelKey);
 		EventAddExpData.createAndDispatch(upData.addexp);
-		EventAddCurrencyData.addCurrency(1, upData.addgold);
+		EventAddCurrencyData.addCurrency(CurrencySystemUtils.CURRENCY_TYPE_GOLD, upData.addgold);
 		BagSystemUtils.removeItems(upData.items);
 
 		// The tutorial step is checked before nextStep, which moves it on; reordering these checks
@@ -262,7 +262,7 @@ public class UIUpgradeLogic:BaseLogic
 		if (GuideSystemUtils.getCurGuideStep() == "1_2" && isClose)
 		{
 			GameManager.game.guideSprite = null;
-			List<StructureModel> models = GameManager.game.buildManager.getModelOfType(1);
+			List<StructureModel> models = GameManager.game.buildManager.getModelOfType(EBuildType.House);
 			if (models.Count > 0)
 			{
 				GameManager.game.guideSprite = models[0].curBubble().item;
@@ -274,7 +274,7 @@ public class UIUpgradeLogic:BaseLogic
 			GameManager.game.guideSprite = null;
 			// Points the guide at the last level-0 house of type 1 found, or at nothing if none
 			// exists.
-			foreach (StructureModel structureModel in GameManager.game.buildManager.getModelOfType(1))
+			foreach (StructureModel structureModel in GameManager.game.buildManager.getModelOfType(EBuildType.House))
 			{
 				if (structureModel.data.lv == 0)
 				{

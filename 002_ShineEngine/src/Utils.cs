@@ -105,19 +105,19 @@ class Utils
     //建筑占地尺寸  type 0 道路 1 楼 2 工厂 3 公共建筑
     public static Vector2Int getBuildSize(int type,int subType){
 
-        if(type == 0){
+        if(type == EBuildType.Road){
             return new Vector2Int(1,1);
-        }else if(type == 1){
+        }else if(type == EBuildType.House){
             var config = GBuildinghouseConfig.getG(subType);
             // buildmassif is read as "width,height". It needs at least two integer parts,
             // otherwise indexing or Convert throws.
             string[] massif = config.buildmassif.Split(',');
             return new Vector2Int(Convert.ToInt32(massif[0]),Convert.ToInt32(massif[1]));  
-        }else if(type == 2){
+        }else if(type == EBuildType.Factory){
             var config = GFactoryConfig.getG(subType);
             string[] massif = config.buildmassif.Split(',');
             return new Vector2Int(Convert.ToInt32(massif[0]),Convert.ToInt32(massif[1]));
-        }else if(type == 3){
+        }else if(type == EBuildType.CityServer){
             var config = GServicebuildingConfig.getG(subType);
             string[] massif = config.buildmassif.Split(',');
             return new Vector2Int(Convert.ToInt32(massif[0]),Convert.ToInt32(massif[1]));
@@ -206,11 +206,11 @@ class Utils
         GRoot.inst.AddChild(upIcon);
 
         string effectPath = "sceneEffect/Jinbi Trail.prefab";
-        if(effecttype == 1){
+        if(effecttype == BubbleType.bubble_gold){
             effectPath = "sceneEffect/Jinbi Trail.prefab";
         }else if(effecttype == 2){
             effectPath = "sceneEffect/Zuanshi Trail.prefab";
-        }else if(effecttype == 3){
+        }else if(effecttype == BubbleType.bubble_exp){
             effectPath = "sceneEffect/Jingyan Trail.prefab";
         }
 
@@ -308,11 +308,11 @@ class Utils
         Vector2 endPos = GameManager.game.storePos;
         // Item 1 flies to gold and item 2 to diamonds. All other items fly to the store with the
         // experience trail.
-        if (itemId == 1)
+        if (itemId == CurrencySystemUtils.CURRENCY_TYPE_GOLD)
         {
             endPos = GameManager.game.goldPos;
             effectPath = "sceneEffect/Jinbi Trail.prefab";
-        }else if (itemId == 2)
+        }else if (itemId == CurrencySystemUtils.CURRENCY_TYPE_DIAMOND)
         {
             endPos = GameManager.game.diamondPos;
             effectPath = "sceneEffect/Zuanshi Trail.prefab";
