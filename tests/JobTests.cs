@@ -68,7 +68,9 @@ public class JobTests
 		string output=play("store");
 
 		Assert.Contains("test \"仓库扩建成功！\"",output);
-		Assert.Contains("storeText \"7/80\"",output);
+		// only item_4's missing units were bought, and the upgrade spent all five of them
+		string[] screens=output.Split("[screen]");
+		Assert.DoesNotContain("ui://Common/item_4",screens[screens.Length-2]);
 	}
 
 	[Fact]

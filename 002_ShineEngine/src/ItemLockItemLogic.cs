@@ -38,13 +38,15 @@ public class ItemLockItemLogic:ItemLogic
             Utils.playsound(GameSound.commonButton);
 
             SDItemData curdata=BagSystemUtils.getItemData(data.type);
-            int needCost=(data.num-(curdata!=null?curdata.num:0))*Utils.getItemPrice(data.type);
+            SDItemData missing=new SDItemData();
+            missing.type=data.type;
+            missing.num=data.num-(curdata!=null?curdata.num:0);
+            int needCost=missing.num*Utils.getItemPrice(data.type);
 
             if(CurrencySystemUtils.checkCurrency(CurrencySystemConfig.DIAMOND,needCost)){
                  List<SDItemData> datas=new List<SDItemData>();
-                datas.Add(slefData);
-                // The handler adds the whole required amount in slefData, not just the missing
-                // units.
+                // Only the missing units are added, the ones the diamonds pay for.
+                datas.Add(missing);
                 BagSystemUtils.addItems(datas, true,(bool err) =>
                 {
                     // Diamonds are only deducted when the callback reports true.
