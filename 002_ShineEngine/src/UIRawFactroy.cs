@@ -77,7 +77,7 @@ public class UIRawFactroyLogic : BaseLogic
         Dictionary<int, SDOutputData> outputDic = FactorySystemUtils.getItemOutPutList(showData.buildKey, showData.factroyId);
         foreach(KeyValuePair<int, SDOutputData> temp in outputDic)
         {
-            ItemRawBtn itemTemp = (ItemRawBtn)model.itemBtnList.AddItemFromPool();
+            ItemRawBtn itemTemp = (ItemRawBtn)model.rawButtonList.AddItemFromPool();
             itemTemp.logic.onInit(GFactoryoutputConfig.getG(temp.Value.outputconfigid).name,temp.Value.outputconfigid,model);
         }
         // 设置工厂工作量 
@@ -85,7 +85,7 @@ public class UIRawFactroyLogic : BaseLogic
         // 放补齐按钮
         for (int j = 0; j < 5 - outputDic.Count; j++)
         {
-            ItemRawBtn itemTemp = (ItemRawBtn)model.itemBtnList.AddItemFromPool();
+            ItemRawBtn itemTemp = (ItemRawBtn)model.rawButtonList.AddItemFromPool();
             itemTemp.logic.onInit("",0,null);
         }
     }
